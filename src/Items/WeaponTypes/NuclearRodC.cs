@@ -1,0 +1,20 @@
+using Terraria;
+using Terraria.ID;
+using TAPI;
+
+using Color = Microsoft.Xna.Framework.Color;
+using Rectangle = Microsoft.Xna.Framework.Rectangle;
+using CM = IxriVex.IxriVex;
+
+namespace IxriVex.Items {
+	public class NuclearRodC : ModItem {
+		public override void DamageNPC(Player owner, NPC npc, int hitDir, ref int damage, ref float knockback, ref bool crit, ref float critMult) {
+			npc.AddBuff(BuffID.Poisoned, 720,true);
+		}
+		public override void UseItemEffects(Player player, Rectangle rectangle) {
+			int u = Dust.NewDust(new Microsoft.Xna.Framework.Vector2(rectangle.X, rectangle.Y), rectangle.Width, rectangle.Height,57, player.velocity.X * 0.2f + player.direction * 3, player.velocity.Y * 0.2f, 100, Color.Green, 1.1f + Main.rand.Next(15) * 0.1f);
+			Main.dust[u].noGravity = true;
+			player.AddBuff(BuffID.Poisoned, 240, true);
+		}
+	}
+}

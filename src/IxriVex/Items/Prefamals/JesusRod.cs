@@ -1,0 +1,16 @@
+using TAPI;
+using Terraria_Add_On;
+using Terraria;
+using Microsoft.Xna.Framework;
+
+namespace IxriVex.Items
+{
+    public class ChoppingAxeC : ModItem
+    {
+
+        public override void DamageNPC(Player owner, NPC npc, int hitDir, ref int damage, ref float knockback, ref bool crit, ref float critMult)
+        {
+            npc.AddBuff(30, 600, true);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using TAPI;
+
+using Terraria_Add_On;
+using Terraria;
+
+namespace IxriVex.Items
+{
+    public class ChlorosawFlail : ModItem
+    {
+        public override void HoldStyle(Player P)
+        {
+            Main.chain3Texture = Main.goreTexture[GoreDef.gores["IxriVex:ChloroSawChain"]];
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Terraria;
+using Terraria.ID;
+using TAPI;
+using TAPI.Legacy;
+using Microsoft.Xna.Framework;
+
+namespace IxriVex.Items
+{
+	public class JawBoneHeadpiece : ModItem
+	{
+		public override void Effects(Player p)
+		{
+			p.rangedDamage += 0.12f;
+			p.ammoCost75 = true;
+		}
+	}
+}

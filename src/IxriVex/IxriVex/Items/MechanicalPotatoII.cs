@@ -1,0 +1,45 @@
+using Terraria;
+using Terraria.ID;
+using TAPI;
+using Microsoft.Xna.Framework;
+using IxriVex.Projectiles;
+
+
+namespace IxriVex.Items
+{
+	public class MechanicalPotatoII : ModItem
+	{
+		public override bool CanUse(Player P)
+		{
+		    if(Biome.Biomes["Surface"].Check(P) == true)
+		        return true;
+            Main.NewText("Item can only be used in the surface.", 255, 0, 0);
+		    return false; 
+        }
+		
+        public override bool? UseItem(Player p) {
+			bool cond = Main.netMode == 1;
+			if(!cond)
+			{
+				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:SwordPlayBoss"].type, 0);
+				Main.NewText("Sword Play deployed.", 175, 75, 255);
+			}
+			cond = Main.netMode == 2;
+			if(!cond)
+			{
+				Main.PlaySound(15, (int) p.Center.X, (int) p.Center.Y, 0);
+				Vector2 vector = p.position - new Vector2(0f, 0f);
+				int i = 0;
+				while(i < 15)
+				{
+					int index = Dust.NewDust(vector, p.width, p.height, 60, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
+					Main.dust[index].noGravity = true;
+					i++;
+				}
+				
+			}
+			return true;      
+        }
+		
+	}
+}

@@ -1,0 +1,45 @@
+using Terraria;
+using Terraria.ID;
+using TAPI;
+using Microsoft.Xna.Framework;
+using IxriVex.Projectiles;
+
+namespace IxriVex.Items
+{
+	public class RedKnightHelmCGood : ModItem
+	{
+		public override bool CanUse(Player P)
+		{
+			if (NPC.AnyNPCs(NPCDef.byName["IxriVex:TheCrimsonKnightGood"].type))
+			{
+				return false; 
+			}
+			return true;  
+        }
+		
+        public override bool? UseItem(Player p) {
+			bool cond = Main.netMode == 1;
+			if(!cond)
+			{
+				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:TheCrimsonKnightGood"].type, 0);
+				Main.NewText("Alright let's do this!", 249, 249, 9);
+			}
+			cond = Main.netMode == 2;
+			if(!cond)
+			{
+				Main.PlaySound(2, (int) p.Center.X, (int) p.Center.Y, 0);
+				Vector2 vector = p.position - new Vector2(0f, 0f);
+				int i = 0;
+				while(i < 15)
+				{
+					int index = Dust.NewDust(vector, p.width, p.height, 5, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
+					Main.dust[index].noGravity = true;
+					i++;
+				}
+				
+			}
+			return true;      
+        }
+		
+	}
+}

@@ -1,0 +1,35 @@
+using Terraria;
+using Terraria.ID;
+using TAPI;
+using Microsoft.Xna.Framework;
+
+namespace IxriVex.Items
+{
+	public class YummyApplePie : ModItem
+	{
+        public override bool? UseItem(Player p) {
+			bool cond = Main.netMode == 1;
+			if(!cond)
+			{
+				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:FableWaspQueenBoss"].type, 0);
+				Main.NewText("Fabled Wasp Queen has awoken!", 175, 75, 255);
+			}
+			cond = Main.netMode == 2;
+			if(!cond)
+			{
+				Main.PlaySound(15, (int) p.Center.X, (int) p.Center.Y, 0);
+				Vector2 vector = p.position - new Vector2(0f, 0f);
+				int i = 0;
+				while(i < 15)
+				{
+					int index = Dust.NewDust(vector, p.width, p.height, 44, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 1.5f);
+					Main.dust[index].noGravity = true;
+					i++;
+				}
+				
+			}
+			return true;      
+        }
+		
+	}
+}

@@ -1,0 +1,78 @@
+using Microsoft.Xna.Framework;
+using TAPI;
+using Terraria;
+
+namespace IxriVex
+{
+    public class FortifiedEaterofWorldsTail : ModNPC
+	{
+		public override void AI()
+		{
+			int parentSlot = 1;
+            bool noParent = false;
+            if (base.npc.ai[parentSlot] < 0f || base.npc.ai[parentSlot] > 200f || !Main.npc[(int)base.npc.ai[parentSlot]].active)
+            {
+                noParent = true;
+            }
+            if (!noParent)
+            {
+                NPC parent = Main.npc[(int)base.npc.ai[parentSlot]];
+                base.npc.rotation = base.npc.DirectionTo(parent.Centre).ToRotation() + 1.5707964f;
+                float spacing = 64f * base.npc.scale;
+                Vector2 offset = base.npc.DirectionFrom(parent.Centre) * spacing;
+                base.npc.velocity = Vector2.Zero;
+                base.npc.Center = parent.Center + offset;
+                if (Main.rand.Next(2) == 0)
+				{
+					int dustIndex = Dust.NewDust(new Vector2((float)base.npc.position.X, (float)base.npc.position.Y), base.npc.width, base.npc.height, 18, base.npc.velocity.X, base.npc.velocity.Y, 100, default(Color), 0.9f);
+					Main.dust[dustIndex].noGravity = false;
+				}
+
+            }
+            else
+            {
+                base.npc.life = 0;
+                base.npc.active = false;
+                base.npc.HitEffect(0, 9999.0);
+            }
+		}
+
+			public override void HitEffect(int hitDirection, double damage, bool isDead)
+			{
+
+				if (Main.netMode != 2)
+				{
+					for (int i = 0; (double)i < (isDead ? 20.0 : 5.0); i++)
+					{
+						int repeats;
+						repeats = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 18, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, default(Color), 		(isDead && i % 2 == 0) ? 3f : 1f);
+						if (isDead && i % 2 == 0)
+						{
+							Main.dust[repeats].noGravity = true;
+						}
+					}
+					if (isDead)
+					{
+                        Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsHeadGore1"], 1f);
+                        Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsHeadGore2"], 1f);
+                        Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore1"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore2"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore1"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore2"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore1"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore2"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore1"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore2"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore1"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore2"], 1f);
+                        Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore1"], 1f);
+                        Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsBodyGore2"], 1f);
+                        Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsTailGore1"], 1f);
+						Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:FortifiedEaterofWorldsTailGore2"], 1f);
+					}
+				}
+			}
+
+	}
+
+}

@@ -1,0 +1,42 @@
+using Terraria;
+using Terraria.ID;
+using TAPI;
+using Microsoft.Xna.Framework;
+using IxriVex.Projectiles;
+using TAPI.Legacy;
+
+namespace IxriVex.Items
+{
+	public class StrandsofHay : ModItem
+	{
+		public override bool CanUse(Player P)
+		{
+			bool cond = NPC.AnyNPCs(NPCDef.byName["IxriVex:WimpytheScarecrowBoss"].type);
+			if (cond == true)
+			{
+				return false; 
+			}
+			cond = Biome.Biomes["Surface"].Check(P);
+		    if(cond == true)
+		        return true;
+            Main.NewText("Item can only be used in the surface.", 255, 0, 0);
+		    return false; 
+        }
+		
+        public override bool? UseItem(Player p) {
+			bool cond = Main.netMode == 1;
+			if(!cond)
+			{
+				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:WimpytheScarecrowBoss"].type, 0);
+				Main.NewText("Wimpy the Scarecrow has awoken!", 175, 75, 255);
+			}
+			cond = Main.netMode == 2;
+			if(!cond)
+			{
+				Main.PlaySound(15, (int) p.Center.X, (int) p.Center.Y, 0);
+			}
+			return true;      
+        }
+		
+	}
+}

@@ -1,0 +1,24 @@
+using System.Runtime.CompilerServices;
+using TAPI;
+using Terraria;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+
+namespace IxriVex.Projectiles
+{
+    public class AntimatterWave : ModProjectile
+    {
+        public override void AI()
+        {
+            int dust = Dust.NewDust(new Vector2((float)((CodableEntity)projectile).position.X, (float)((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 27, 0f, 0f, 150, new Color(), 2.7f); 
+            Main.dust[dust].noGravity = false;
+        }
+
+        public override void DealtPlayer(Player player, int hitDir, int dmgDealt, bool crit)
+        {
+            player.AddBuff(32, 420, true);
+            player.AddBuff(33, 420, true);
+        }
+    }
+}

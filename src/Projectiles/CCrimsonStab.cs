@@ -1,0 +1,25 @@
+using System.Runtime.CompilerServices;
+using TAPI;
+using Terraria;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+
+namespace IxriVex.Projectiles
+{
+    public class CCrimsonStab : ModProjectile
+    {
+        public override void AI()
+        {
+            this.projectile.alpha = 88;
+            int dust = Dust.NewDust(new Vector2((float)((CodableEntity)projectile).position.X, (float)((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 105, 0f, 0f, 150, new Color(255, 255, 255), 1.5f); 
+            Main.dust[dust].noGravity = false;
+        }
+        public override void DealtPlayer(Player player, int hitDir, int dmgDealt, bool crit)
+        {
+            player.AddBuff(32, 300, true);
+            player.AddBuff(33, 420, true);
+            player.AddBuff(35, 300, true);
+        }
+    }
+}
