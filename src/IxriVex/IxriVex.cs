@@ -5,9 +5,9 @@ using TAPI;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 
-namespace IxriVex.Items
+namespace IxriVex
 {
-    public class Base : ModBase
+    public class IxriVex : ModBase
     {
         public override void ChooseTrack(ref string current)
         {

@@ -90,7 +90,7 @@ namespace IxriVex.NPCs
                     num5 *= num8;
                     num6 *= num8;
                     int damage = 150;
-                    int type = ProjDef.byName["IxriVex:TombstoneCC"].type;
+                    int type = ProjDef.byName["IxriVex:Tombstone_CC"].type;
                     int num10 = Projectile.NewProjectile(center4.X, center4.Y, num5, num6, type, damage, 0.0f,
                         Main.myPlayer);
                     Main.projectile[num10].scale = 1;

@@ -24,10 +24,10 @@ namespace IxriVex
             {
                 NPC leader = Main.npc[(int)npc.ai[1]];
 
-                npc.rotation = npc.DirectionTo(leader.Centre).ToRotation() + 
+                npc.rotation = npc.DirectionTo(leader.Center).ToRotation() + 
                     (float)(Math.PI / 2);
 
-                Vector2 followVector = npc.DirectionFrom(leader.Centre) *
+                Vector2 followVector = npc.DirectionFrom(leader.Center) *
                     110 * npc.scale;
                 npc.velocity = Vector2.Zero;
                 npc.Center = leader.Center + followVector;

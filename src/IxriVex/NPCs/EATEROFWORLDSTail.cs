@@ -17,9 +17,9 @@ namespace IxriVex
             if (!noParent)
             {
                 NPC parent = Main.npc[(int)base.npc.ai[parentSlot]];
-                base.npc.rotation = base.npc.DirectionTo(parent.Centre).ToRotation() + 1.5707964f;
+                base.npc.rotation = base.npc.DirectionTo(parent.Center).ToRotation() + 1.5707964f;
                 float spacing = 64f * base.npc.scale;
-                Vector2 offset = base.npc.DirectionFrom(parent.Centre) * spacing;
+                Vector2 offset = base.npc.DirectionFrom(parent.Center) * spacing;
                 base.npc.velocity = Vector2.Zero;
                 base.npc.Center = parent.Center + offset;
                 if (Main.rand.Next(2) == 0)

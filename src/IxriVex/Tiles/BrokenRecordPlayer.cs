@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace IxriVex.Tiles
 {
-    public class BrokenRecordPlayer : ModTile
+    public class BrokenRecordPlayer : ModTileType
     {
         public override Boolean RightClick(Int32 x, Int32 y)
         {

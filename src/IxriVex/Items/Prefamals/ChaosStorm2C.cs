@@ -1,5 +1,4 @@
 using TAPI;
-using Terraria_Add_On;
 
 using Terraria;
 using Microsoft.Xna.Framework;

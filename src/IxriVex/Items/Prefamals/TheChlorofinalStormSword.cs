@@ -1,6 +1,5 @@
 using TAPI;
 
-using Terraria_Add_On;
 using Terraria;
 
 namespace IxriVex.Items

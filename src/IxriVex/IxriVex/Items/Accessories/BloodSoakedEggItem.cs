@@ -2,7 +2,6 @@ using Terraria;
 using Terraria.ID;
 using TAPI;
 using Microsoft.Xna.Framework;
-using TAPI.Legacy;
 
 namespace IxriVex.Items
 {

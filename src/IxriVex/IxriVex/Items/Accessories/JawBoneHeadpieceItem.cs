@@ -1,7 +1,6 @@
 using Terraria;
 using Terraria.ID;
 using TAPI;
-using TAPI.Legacy;
 using Microsoft.Xna.Framework;
 
 namespace IxriVex.Items

@@ -3,7 +3,6 @@ using Terraria;
 using Terraria.ID;
 using TAPI;
 using Microsoft.Xna.Framework;
-using TAPI.Legacy;
 
 namespace IxriVex.Items
 {

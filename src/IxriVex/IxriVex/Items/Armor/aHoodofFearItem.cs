@@ -2,7 +2,6 @@ using Terraria;
 using Terraria.ID;
 using TAPI;
 using IxriVex.Projectiles;
-using TAPI.Legacy;
 
 namespace IxriVex.Items
 {

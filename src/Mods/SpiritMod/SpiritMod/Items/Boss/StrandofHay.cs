@@ -3,7 +3,6 @@ using Terraria.ID;
 using TAPI;
 using Microsoft.Xna.Framework;
 using IxriVex.Projectiles;
-using TAPI.Legacy;
 
 namespace IxriVex.Items
 {

@@ -1,0 +1,33 @@
+using System;
+using Microsoft.Xna.Framework;
+using TAPI;
+using Terraria;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IxriVex.Tests
+{
+	// Each test starts from the load step on a new world, single player, with one player placed on the surface.
+	public abstract class Host
+	{
+		protected ModBase mod;
+		protected Player player;
+
+		protected Host()
+		{
+			Main.netMode = 0;
+			Main.gameMenu = false;
+			Main.rand = new Random(1);
+			mod = ModLoader.Load(typeof(IxriVex).Assembly, AppContext.BaseDirectory);
+			player = Main.player[Main.myPlayer];
+			player.active = true;
+			player.position = new Vector2(32000f, 4800f);
+		}
+
+		protected static int Type(string npc)
+		{
+			return NPCDef.byName[npc].type;
+		}
+	}
+}
