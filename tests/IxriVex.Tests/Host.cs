@@ -31,3 +31,32 @@ namespace IxriVex.Tests
 		}
 	}
 }
+
+namespace IxriVex.Tests
+{
+	// A die that always shows the same face: the lowest value plus `face`, kept inside the range.
+	public class Dice : Random
+	{
+		readonly int face;
+
+		public Dice(int face)
+		{
+			this.face = face;
+		}
+
+		public override int Next(int maxValue)
+		{
+			return Math.Min(face, maxValue - 1);
+		}
+
+		public override int Next(int minValue, int maxValue)
+		{
+			return Math.Min(minValue + face, maxValue - 1);
+		}
+
+		public override double NextDouble()
+		{
+			return face / 100.0;
+		}
+	}
+}
