@@ -25,6 +25,11 @@ namespace IxriVex.Tests
 			player.position = new Vector2(32000f, 4800f);
 		}
 
+		protected static ModItem ModItemOf(string name)
+		{
+			return new Item().SetDefaults("IxriVex:" + name).modItem;
+		}
+
 		protected static int Type(string npc)
 		{
 			return NPCDef.byName[npc].type;
