@@ -240,6 +240,23 @@ namespace Terraria
 			}
 		}
 
+		// Each tick: every buff on runs its Effects, then loses a tick of its time.
+		public void UpdateBuffs()
+		{
+			for (int i = 0; i < buffType.Length; i++)
+			{
+				BuffDef def;
+				if (BuffDef.byType.TryGetValue(buffType[i], out def) && def.modClass != null)
+				{
+					((ModBuff)Activator.CreateInstance(def.modClass)).Effects(this, i);
+				}
+				if (buffType[i] > 0 && --buffTime[i] <= 0)
+				{
+					buffType[i] = 0;
+				}
+			}
+		}
+
 		public bool HasItem(int type)
 		{
 			return Array.Exists(inventory, i => i.type == type && i.stack > 0);
