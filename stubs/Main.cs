@@ -53,6 +53,8 @@ namespace Terraria
 			playedSounds = new List<string>();
 			dayTime = true;
 			raining = hardMode = pumpkinMoon = snowMoon = eclipse = bloodMoon = false;
+			NPC.downedBoss1 = NPC.downedBoss2 = NPC.downedBoss3 = NPC.downedGoblins = NPC.downedQueenBee = NPC.downedMechBoss1 = false;
+			NPC.downedMechBoss2 = NPC.downedMechBoss3 = NPC.downedMechBossAny = NPC.downedPlantBoss = NPC.downedGolemBoss = false;
 			chain3Texture = null;
 			mouseText = null;
 			clothesWindow = false;

@@ -125,9 +125,9 @@ namespace IxriVex.Buffs
 			p.meleeDamage += 0.1f;
 			p.magicDamage += 0.1f;
 			p.rangedDamage += 0.1f;
+			p.meleeCritMult = 2.5f;
 			p.magicCritMult = 2.5f;
-			p.magicCritMult = 2.5f;
-			p.magicCritMult = 2.5f;
+			p.rangedCritMult = 2.5f;
             p.moveSpeed += 0.5f;
 		}
 	}

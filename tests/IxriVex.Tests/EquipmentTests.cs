@@ -109,7 +109,7 @@ namespace IxriVex.Tests
 		[InlineData("DefensiveBuff", "endurance=0.1")]
 		[InlineData("EncaseBuff", "statDefense=10")]
 		[InlineData("LesserPowerBuff", "meleeDamage=1.05 magicDamage=1.05 rangedDamage=1.05")]
-		[InlineData("OffenceBuff", "meleeDamage=1.1 magicDamage=1.1 rangedDamage=1.1 moveSpeed=1.5 magicCritMult=2.5")]
+		[InlineData("OffenceBuff", "meleeDamage=1.1 magicDamage=1.1 rangedDamage=1.1 moveSpeed=1.5 meleeCritMult=2.5 magicCritMult=2.5 rangedCritMult=2.5")]
 		[InlineData("ReckoningBuff", "meleeCrit=9 meleeDamage=1.02 meleeSpeed=1.08 moveSpeed=1.05")]
 		public void BuffsChangeThePlayerEachTickWhileTheyLast(string buff, string changes)
 		{

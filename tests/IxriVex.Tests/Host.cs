@@ -39,29 +39,35 @@ namespace IxriVex.Tests
 
 namespace IxriVex.Tests
 {
-	// A die that always shows the same face: the lowest value plus `face`, kept inside the range.
+	// A die that shows its faces in turn, again and again: the lowest value plus the face, kept inside the range.
 	public class Dice : Random
 	{
-		readonly int face;
+		readonly int[] faces;
+		int roll;
 
-		public Dice(int face)
+		public Dice(params int[] faces)
 		{
-			this.face = face;
+			this.faces = faces;
+		}
+
+		int Face()
+		{
+			return faces[roll++ % faces.Length];
 		}
 
 		public override int Next(int maxValue)
 		{
-			return Math.Min(face, maxValue - 1);
+			return Math.Min(Face(), maxValue - 1);
 		}
 
 		public override int Next(int minValue, int maxValue)
 		{
-			return Math.Min(minValue + face, maxValue - 1);
+			return Math.Min(minValue + Face(), maxValue - 1);
 		}
 
 		public override double NextDouble()
 		{
-			return face / 100.0;
+			return Face() / 100.0;
 		}
 	}
 }
