@@ -9,7 +9,7 @@ namespace IxriVex.Tests
 {
 	public class EquipmentTests : Host
 	{
-		// What a hook changed on the player: each changed stat as name=value, then the buffs it put on.
+		// What a hook changed on the player: each changed stat as name=value, then the buffs on, as buff<type>=time.
 		string Changes(Action<Player> hook)
 		{
 			var fields = typeof(Player).GetFields().Where(f => f.FieldType.IsPrimitive || f.FieldType == typeof(string)).ToArray();
@@ -17,7 +17,7 @@ namespace IxriVex.Tests
 			hook(player);
 			return string.Join(" ", fields.Where((f, i) => !Equals(before[i], f.GetValue(player)))
 				.Select(f => string.Format(CultureInfo.InvariantCulture, "{0}={1:0.###}", f.Name, f.GetValue(player)))
-				.Concat(player.buffType.Where(t => t > 0).Select((t, i) => "buff" + t + "=" + player.buffTime[i])));
+				.Concat(Buffs().Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(b => "buff" + b)));
 		}
 
 		[Theory]
@@ -102,7 +102,7 @@ namespace IxriVex.Tests
 			player.AddBuff("Venom", 600);
 			player.AddBuff(24, 600);
 			ModItemOf("CGasMask").Effects(player);
-			Assert.Equal(new[] { 24 }, player.buffType.Where(t => t > 0));
+			Assert.Equal("24=600", Buffs());
 		}
 
 		[Theory]

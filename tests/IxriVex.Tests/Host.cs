@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using TAPI;
 using Terraria;
@@ -23,6 +24,13 @@ namespace IxriVex.Tests
 			player = Main.player[Main.myPlayer];
 			player.active = true;
 			player.position = new Vector2(32000f, 4800f);
+		}
+
+		// The player's buffs, each as type=time.
+		protected string Buffs()
+		{
+			return string.Join(" ", Enumerable.Range(0, player.buffType.Length).Where(i => player.buffType[i] > 0)
+				.Select(i => player.buffType[i] + "=" + player.buffTime[i]));
 		}
 
 		protected static ModItem ModItemOf(string name)

@@ -160,7 +160,7 @@ namespace IxriVex.Tests
 			bool crit = false;
 			float critChance = 0f;
 			Spawn(boss).modNPC.DamagePlayer(player, 1, ref damage, ref crit, ref critChance);
-			Assert.Equal(buffs, string.Join(" ", player.buffType.Where(t => t > 0).Select((t, i) => t + "=" + player.buffTime[i])));
+			Assert.Equal(buffs, Buffs());
 		}
 	}
 }

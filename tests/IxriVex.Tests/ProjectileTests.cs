@@ -32,7 +32,7 @@ namespace IxriVex.Tests
 			shot.modProjectile.AI();
 			Assert.Equal(dust, Main.dust.Single(d => d.active && d.position == shot.position).type);
 			shot.modProjectile.DealtPlayer(player, 1, 30, false);
-			Assert.Equal(buffs, string.Join(" ", player.buffType.Where(t => t > 0).Select((t, i) => t + "=" + player.buffTime[i])));
+			Assert.Equal(buffs, Buffs());
 		}
 
 		[Fact]
@@ -41,7 +41,7 @@ namespace IxriVex.Tests
 			Main.rand = new Dice(1);
 			Fire("Tombstone_CC").modProjectile.DealtPlayer(player, 1, 30, false);
 			Fire("NitoMiasmaShockwave").modProjectile.DealtPlayer(player, 1, 30, false);
-			Assert.Empty(player.buffType.Where(t => t > 0));
+			Assert.Empty(Buffs());
 		}
 
 		[Fact]
