@@ -82,7 +82,7 @@ namespace IxriVex.Tests
 		{
 			Main.rand = new Dice(0);
 			ModItemOf("FrostHydraCrownC").Effects(player);
-			Assert.Empty(Main.projectile.Where(p => p.active));
+			Assert.DoesNotContain(Main.projectile, p => p.active);
 			ModItemOf("MissileOrdinance").Effects(player);
 			Projectile missile = Main.projectile.Single(p => p.active);
 			Assert.Equal(350, missile.type);

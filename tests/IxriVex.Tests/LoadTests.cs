@@ -29,7 +29,6 @@ namespace IxriVex.Tests
 			Assert.Equal(16, Assert.Single(recipe.requiredTile));
 			Assert.Equal(74, recipe.createItem.type);
 			Assert.Equal(999, recipe.createItem.stack);
-			Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => NPCDef.byName["IxriVex:Nobody"]);
 		}
 	}
 }

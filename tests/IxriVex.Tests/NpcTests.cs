@@ -30,7 +30,7 @@ namespace IxriVex.Tests
 			NPC npc = Spawn(boss);
 			npc.velocity = new Vector2(-3f, 0f);
 			npc.modNPC.AI();
-			Assert.Empty(Main.projectile.Where(p => p.active));
+			Assert.DoesNotContain(Main.projectile, p => p.active);
 			npc.velocity = new Vector2(3f, 0f);
 			npc.modNPC.AI();
 			Projectile fired = Main.projectile.Single(p => p.active && p.type == ProjDef.byName[shot].type);
