@@ -158,8 +158,8 @@ namespace Terraria
 			HitEffect(hitDirection, dealt);
 			if (life <= 0)
 			{
-				active = false;
 				NPCLoot();
+				active = false;
 			}
 			return dealt;
 		}
