@@ -83,27 +83,25 @@ namespace Terraria
 
 		public static int NewNPC(int X, int Y, int Type, int Start = 0)
 		{
-			for (int i = Start; i < 200; i++)
+			int i = Main.FreeSlot(Main.npc, Start, n => n.active);
+			if (i == 200)
 			{
-				if (!Main.npc[i].active)
-				{
-					NPC n = new NPC { whoAmI = i, type = Type, active = true, timeLeft = 750 };
-					n.position = new Vector2(X - n.width / 2, Y - n.height);
-					Main.npc[i] = n;
-					NPCDef def;
-					if (NPCDef.byType.TryGetValue(Type, out def) && def.modClass != null)
-					{
-						n.modNPC = ModNPC.Bind(def.modClass, n);
-					}
-					foreach (Type global in ModLoader.globalNPCs)
-					{
-						n.globals.Add(ModNPC.Bind(global, n));
-					}
-					n.TargetClosest();
-					return i;
-				}
+				return i;
 			}
-			return 200;
+			NPC n = new NPC { whoAmI = i, type = Type, active = true, timeLeft = 750 };
+			n.position = new Vector2(X - n.width / 2, Y - n.height);
+			Main.npc[i] = n;
+			NPCDef def;
+			if (NPCDef.byType.TryGetValue(Type, out def) && def.modClass != null)
+			{
+				n.modNPC = ModNPC.Bind(def.modClass, n);
+			}
+			foreach (Type global in ModLoader.globalNPCs)
+			{
+				n.globals.Add(ModNPC.Bind(global, n));
+			}
+			n.TargetClosest();
+			return i;
 		}
 
 		public static bool AnyNPCs(string Type)
@@ -201,7 +199,7 @@ namespace Terraria
 			moveSpeed = 1f, endurance, knockbackResist = 1f, meleeCritMult = 2f, magicCritMult = 2f, rangedCritMult = 2f,
 			pStone = 1f, pStoneVanilla = 1f, activeNPCs, townNPCs, itemRotation, gravDir = 1f;
 		public string setBonus = "";
-		public Item[] inventory = new Item[59];
+		public Item[] inventory = Main.Fill(new Item[59], i => new Item());
 		public Dictionary<string, bool> zone = new Dictionary<string, bool>();
 
 		public Player()
@@ -210,10 +208,6 @@ namespace Terraria
 			height = 42;
 			buffType = new int[22];
 			buffTime = new int[22];
-			for (int i = 0; i < inventory.Length; i++)
-			{
-				inventory[i] = new Item();
-			}
 			foreach (string biome in Biome.Biomes.Keys)
 			{
 				zone[biome] = false;
@@ -278,27 +272,25 @@ namespace Terraria
 
 		public static int NewProjectile(float X, float Y, float SpeedX, float SpeedY, int Type, int Damage, float KnockBack, int Owner = 255, float ai0 = 0f, float ai1 = 0f)
 		{
-			for (int i = 0; i < 1000; i++)
+			int i = Main.FreeSlot(Main.projectile, 0, p => p.active);
+			if (i == 1000)
 			{
-				if (!Main.projectile[i].active)
-				{
-					Projectile p = new Projectile { whoAmI = i, type = Type, active = true, timeLeft = 3600, damage = Damage, knockBack = KnockBack, owner = Owner };
-					p.position = new Vector2(X - p.width / 2, Y - p.height / 2);
-					p.velocity = new Vector2(SpeedX, SpeedY);
-					p.ai[0] = ai0;
-					p.ai[1] = ai1;
-					Main.projectile[i] = p;
-					ProjDef def;
-					if (ProjDef.byType.TryGetValue(Type, out def) && def.modClass != null)
-					{
-						p.modProjectile = (ModProjectile)Activator.CreateInstance(def.modClass);
-						p.modProjectile.projectile = p;
-						p.modProjectile.OnSpawn();
-					}
-					return i;
-				}
+				return i;
 			}
-			return 1000;
+			Projectile p = new Projectile { whoAmI = i, type = Type, active = true, timeLeft = 3600, damage = Damage, knockBack = KnockBack, owner = Owner };
+			p.position = new Vector2(X - p.width / 2, Y - p.height / 2);
+			p.velocity = new Vector2(SpeedX, SpeedY);
+			p.ai[0] = ai0;
+			p.ai[1] = ai1;
+			Main.projectile[i] = p;
+			ProjDef def;
+			if (ProjDef.byType.TryGetValue(Type, out def) && def.modClass != null)
+			{
+				p.modProjectile = (ModProjectile)Activator.CreateInstance(def.modClass);
+				p.modProjectile.projectile = p;
+				p.modProjectile.OnSpawn();
+			}
+			return i;
 		}
 
 		public void Kill()
@@ -343,19 +335,17 @@ namespace Terraria
 
 		public static int NewItem(Rectangle rectangle, string Type, int Stack = 1, bool noBroadcast = false, int prefix = 0, bool noGrabDelay = false)
 		{
-			for (int i = 0; i < 400; i++)
+			int i = Main.FreeSlot(Main.item, 0, n => n.active);
+			if (i == 400)
 			{
-				if (!Main.item[i].active)
-				{
-					Item drop = new Item().SetDefaults(Type);
-					drop.stack = Stack;
-					drop.active = true;
-					drop.position = rectangle.Center.ToVector2();
-					Main.item[i] = drop;
-					return i;
-				}
+				return i;
 			}
-			return 400;
+			Item drop = new Item().SetDefaults(Type);
+			drop.stack = Stack;
+			drop.active = true;
+			drop.position = rectangle.Center.ToVector2();
+			Main.item[i] = drop;
+			return i;
 		}
 	}
 
@@ -369,15 +359,12 @@ namespace Terraria
 
 		public static int NewDust(Vector2 Position, int Width, int Height, int Type, float SpeedX = 0f, float SpeedY = 0f, int Alpha = 0, Color newColor = default(Color), float Scale = 1f)
 		{
-			for (int i = 0; i < 6000; i++)
+			int i = Main.FreeSlot(Main.dust, 0, d => d.active);
+			if (i < 6000)
 			{
-				if (!Main.dust[i].active)
-				{
-					Main.dust[i] = new Dust { active = true, position = Position, velocity = new Vector2(SpeedX, SpeedY), type = Type, alpha = Alpha, color = newColor, scale = Scale };
-					return i;
-				}
+				Main.dust[i] = new Dust { active = true, position = Position, velocity = new Vector2(SpeedX, SpeedY), type = Type, alpha = Alpha, color = newColor, scale = Scale };
 			}
-			return 6000;
+			return i;
 		}
 	}
 
@@ -390,29 +377,18 @@ namespace Terraria
 
 		public static int NewGore(Vector2 Position, Vector2 Velocity, int Type, float Scale = 1f)
 		{
-			for (int i = 0; i < 200; i++)
+			int i = Main.FreeSlot(Main.gore, 0, g => g.active);
+			if (i < 200)
 			{
-				if (!Main.gore[i].active)
-				{
-					Main.gore[i] = new Gore { active = true, position = Position, velocity = Velocity, type = Type, scale = Scale };
-					return i;
-				}
+				Main.gore[i] = new Gore { active = true, position = Position, velocity = Velocity, type = Type, scale = Scale };
 			}
-			return 200;
+			return i;
 		}
 	}
 
 	public class Chest
 	{
-		public Item[] item = new Item[40];
-
-		public Chest()
-		{
-			for (int i = 0; i < item.Length; i++)
-			{
-				item[i] = new Item();
-			}
-		}
+		public Item[] item = Main.Fill(new Item[40], i => new Item());
 	}
 
 	public class Recipe

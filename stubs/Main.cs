@@ -60,7 +60,18 @@ namespace Terraria
 			clothesWindow = false;
 		}
 
-		static T[] Fill<T>(T[] array, Func<int, T> make)
+		// The first free slot from `start` on; the spare last slot when all are taken.
+		internal static int FreeSlot<T>(T[] slots, int start, Func<T, bool> active)
+		{
+			int i = start;
+			while (i < slots.Length - 1 && active(slots[i]))
+			{
+				i++;
+			}
+			return i;
+		}
+
+		internal static T[] Fill<T>(T[] array, Func<int, T> make)
 		{
 			for (int i = 0; i < array.Length; i++)
 			{
