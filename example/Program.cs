@@ -34,6 +34,8 @@ for (int tick = 0; tick < 5; tick++)
 	mod.ChooseTrack(ref track);
 }
 Console.WriteLine($"Chill Dragon ran 5 ticks: {Main.projectile.Count(p => p.active)} projectiles, {Main.dust.Count(d => d.active)} dust");
+dragon.StrikeNPC(50, 0f, 1);
+Console.WriteLine($"Chill Dragon struck for 50: {dragon.life} of {dragon.lifeMax} life left");
 dragon.StrikeNPC(9999, 0f, 1);
 
 Console.WriteLine("Chat:");

@@ -88,11 +88,12 @@ namespace Terraria
 			{
 				return i;
 			}
-			NPC n = new NPC { whoAmI = i, type = Type, active = true, timeLeft = 750 };
+			NPCDef def = NPCDef.byType.GetValueOrDefault(Type, new NPCDef());
+			NPC n = new NPC { whoAmI = i, type = Type, active = true, timeLeft = 750, width = def.width, height = def.height,
+				life = def.lifeMax, lifeMax = def.lifeMax, defense = def.defense };
 			n.position = new Vector2(X - n.width / 2, Y - n.height);
 			Main.npc[i] = n;
-			NPCDef def;
-			if (NPCDef.byType.TryGetValue(Type, out def) && def.modClass != null)
+			if (def.modClass != null)
 			{
 				n.modNPC = ModNPC.Bind(def.modClass, n);
 			}
@@ -148,16 +149,31 @@ namespace Terraria
 			}
 		}
 
-		// A strike: defence takes off half its value, then the hit's effects, and the loot of a death.
+		// A strike on a live NPC: defence takes off half its value, from the life of the NPC that realLife names when it
+		// names one; then the hit's effects and sound on the struck NPC, and the death sound and loot of the one whose life it is.
 		public double StrikeNPC(int Damage, float knockBack, int hitDirection)
 		{
-			int dealt = Math.Max(1, Damage - defense / 2);
-			life -= dealt;
-			HitEffect(hitDirection, dealt);
-			if (life <= 0)
+			if (!active || life <= 0)
 			{
-				NPCLoot();
-				active = false;
+				return 0.0;
+			}
+			NPC owner = realLife >= 0 ? Main.npc[realLife] : this;
+			int dealt = Math.Max(1, Damage - defense / 2);
+			owner.life -= dealt;
+			life = owner.life;
+			HitEffect(hitDirection, dealt);
+			if (soundHit > 0)
+			{
+				Main.PlaySound(3, (int)position.X, (int)position.Y, soundHit);
+			}
+			if (owner.active && owner.life <= 0)
+			{
+				if (owner.soundKilled > 0)
+				{
+					Main.PlaySound(4, (int)owner.position.X, (int)owner.position.Y, owner.soundKilled);
+				}
+				owner.NPCLoot();
+				owner.active = false;
 			}
 			return dealt;
 		}
@@ -192,13 +208,11 @@ namespace Terraria
 	{
 		public bool dead, iceBarrier, slowFall, magmaStone, fireWalk, ammoCost75, invis, jumpBoost, doubleJump2, noFallDmg,
 			autoJump, onHitDodge, blackBelt, drawAfterimage, drawAura, coins;
-		public int statLife = 100, statLifeMax = 100, statLifeMax2 = 100, statManaMax2 = 20, statDefense, meleeCrit = 4,
-			magicCrit = 4, rangedCrit = 4, maxMinions = 1, dash, spikedBoots, manaRegenDelayBonus, direction = 1,
-			itemAnimation, itemAnimationMax;
-		public float meleeDamage = 1f, magicDamage = 1f, rangedDamage = 1f, minionDamage = 1f, meleeSpeed = 1f,
-			moveSpeed = 1f, endurance, knockbackResist = 1f, meleeCritMult = 2f, magicCritMult = 2f, rangedCritMult = 2f,
-			pStone = 1f, pStoneVanilla = 1f, activeNPCs, townNPCs, itemRotation, gravDir = 1f;
-		public string setBonus = "";
+		public int statLife = 100, statLifeMax = 100, statManaMax = 20, statLifeMax2, statManaMax2, statDefense, meleeCrit,
+			magicCrit, rangedCrit, maxMinions, dash, spikedBoots, manaRegenDelayBonus, direction = 1, itemAnimation, itemAnimationMax;
+		public float meleeDamage, magicDamage, rangedDamage, minionDamage, meleeSpeed, moveSpeed, endurance, knockbackResist,
+			meleeCritMult, magicCritMult, rangedCritMult, pStone, pStoneVanilla, activeNPCs, townNPCs, itemRotation, gravDir = 1f;
+		public string setBonus;
 		public Item[] inventory = Main.Fill(new Item[59], i => new Item());
 		public Dictionary<string, bool> zone = new Dictionary<string, bool>();
 
@@ -212,6 +226,23 @@ namespace Terraria
 			{
 				zone[biome] = false;
 			}
+			ResetEffects();
+		}
+
+		// Terraria's ResetEffects: the stats that buffs and equipment add to each tick go back to their base values.
+		public void ResetEffects()
+		{
+			iceBarrier = slowFall = magmaStone = fireWalk = ammoCost75 = invis = jumpBoost = doubleJump2 = noFallDmg = autoJump = false;
+			onHitDodge = blackBelt = drawAfterimage = drawAura = coins = false;
+			statLifeMax2 = statLifeMax;
+			statManaMax2 = statManaMax;
+			statDefense = dash = spikedBoots = manaRegenDelayBonus = 0;
+			meleeCrit = magicCrit = rangedCrit = 4;
+			maxMinions = 1;
+			meleeDamage = magicDamage = rangedDamage = minionDamage = meleeSpeed = moveSpeed = knockbackResist = pStone = pStoneVanilla = 1f;
+			meleeCritMult = magicCritMult = rangedCritMult = 2f;
+			endurance = 0f;
+			setBonus = "";
 		}
 
 		public void AddBuff(string type, int time, bool quiet = true)
@@ -234,9 +265,10 @@ namespace Terraria
 			}
 		}
 
-		// Each tick: every buff on runs its Effects, then loses a tick of its time.
+		// Each tick: the stats go back to their base values, then every buff on runs its Effects and loses a tick of its time.
 		public void UpdateBuffs()
 		{
+			ResetEffects();
 			for (int i = 0; i < buffType.Length; i++)
 			{
 				BuffDef def;
@@ -321,11 +353,13 @@ namespace Terraria
 
 		public Item SetDefaults(int Type, bool noMatCheck = false)
 		{
+			ItemDef def = ItemDef.byType.GetValueOrDefault(Type, new ItemDef());
 			type = Type;
 			stack = 1;
+			shootSpeed = def.shootSpeed;
+			useAnimation = def.useAnimation;
 			modItem = null;
-			ItemDef def;
-			if (ItemDef.byType.TryGetValue(Type, out def) && def.modClass != null)
+			if (def.modClass != null)
 			{
 				modItem = (ModItem)Activator.CreateInstance(def.modClass);
 				modItem.item = this;

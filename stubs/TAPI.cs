@@ -89,7 +89,8 @@ namespace TAPI
 		public virtual bool MouseOver(int x, int y, Microsoft.Xna.Framework.Graphics.SpriteBatch sb) { return false; }
 	}
 
-	// One registry of named content: "Mod:Name" -> its type id and, when a class declares it, the class.
+	// One registry of named content: "Mod:Name" -> its type id, its stats from the mod's data and, when a class declares
+	// it, the class.
 	public class Def<T> where T : Def<T>, new()
 	{
 		public static Dictionary<string, T> byName = new Dictionary<string, T>();
@@ -104,9 +105,12 @@ namespace TAPI
 			byType.Clear();
 		}
 
-		internal static T Add(string name, int type, Type modClass = null)
+		internal static T Add(string name, int type, Type modClass = null, JsonElement stats = default(JsonElement))
 		{
-			T def = new T { name = name, type = type, modClass = modClass };
+			T def = stats.ValueKind == JsonValueKind.Object ? stats.Deserialize<T>(new JsonSerializerOptions { IncludeFields = true }) : new T();
+			def.name = name;
+			def.type = type;
+			def.modClass = modClass;
 			byName.Add(name, def);
 			byType.Add(type, def);
 			return def;
@@ -118,8 +122,17 @@ namespace TAPI
 		}
 	}
 
-	public class ItemDef : Def<ItemDef> { }
-	public class NPCDef : Def<NPCDef> { }
+	public class ItemDef : Def<ItemDef>
+	{
+		public float shootSpeed;
+		public int useAnimation;
+	}
+
+	public class NPCDef : Def<NPCDef>
+	{
+		public int width, height, lifeMax, defense, frameCount = 1;
+	}
+
 	public class ProjDef : Def<ProjDef> { }
 
 	public class BuffDef : Def<BuffDef>
@@ -168,7 +181,7 @@ namespace TAPI
 		public static HashSet<string> sounds = new HashSet<string>();
 		public static ModBase modBase;
 
-		// The start: registers the mod's classes, its data-declared content, art and sounds, then calls OnLoad.
+		// The start: registers the mod's classes, its data-declared content and stats, art and sounds, then calls OnLoad.
 		public static ModBase Load(Assembly mod, string folder)
 		{
 			string prefix = mod.GetName().Name + ":";
@@ -181,6 +194,13 @@ namespace TAPI
 			globalNPCs.Clear();
 			sounds.Clear();
 			RegisterVanilla();
+			JsonElement data = JsonSerializer.Deserialize<JsonElement>(File.ReadAllText(Path.Combine(folder, "Content.json")));
+			Func<string, string, JsonElement> stats = (kind, name) =>
+			{
+				JsonElement found;
+				data.GetProperty(kind).TryGetProperty(name, out found);
+				return found;
+			};
 			Type baseType = null;
 			foreach (Type type in mod.GetTypes().Where(t => !t.IsAbstract))
 			{
@@ -191,11 +211,11 @@ namespace TAPI
 				}
 				else if (typeof(ModItem).IsAssignableFrom(type))
 				{
-					ItemDef.Add(name, ItemDef.Count(VanillaItems), type);
+					ItemDef.Add(name, ItemDef.Count(VanillaItems), type, stats("itemStats", type.Name));
 				}
 				else if (typeof(ModNPC).IsAssignableFrom(type))
 				{
-					NPCDef.Add(name, NPCDef.Count(VanillaNPCs), type);
+					NPCDef.Add(name, NPCDef.Count(VanillaNPCs), type, stats("npcStats", type.Name));
 				}
 				else if (typeof(ModProjectile).IsAssignableFrom(type))
 				{
@@ -214,17 +234,17 @@ namespace TAPI
 					baseType = type;
 				}
 			}
-			using (JsonDocument content = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, "Content.json"))))
-			{
-				JsonElement data = content.RootElement;
-				foreach (JsonElement n in data.GetProperty("items").EnumerateArray()) ItemDef.Add(prefix + n.GetString(), ItemDef.Count(VanillaItems));
-				foreach (JsonElement n in data.GetProperty("npcs").EnumerateArray()) NPCDef.Add(prefix + n.GetString(), NPCDef.Count(VanillaNPCs));
-				foreach (JsonElement n in data.GetProperty("projectiles").EnumerateArray()) ProjDef.Add(prefix + n.GetString(), ProjDef.Count(VanillaProjectiles));
-				foreach (JsonElement n in data.GetProperty("buffs").EnumerateArray()) BuffDef.Add(prefix + n.GetString(), BuffDef.Count(VanillaBuffs));
-			}
+			foreach (JsonElement n in data.GetProperty("items").EnumerateArray()) ItemDef.Add(prefix + n.GetString(), ItemDef.Count(VanillaItems));
+			foreach (JsonElement n in data.GetProperty("npcs").EnumerateArray()) NPCDef.Add(prefix + n.GetString(), NPCDef.Count(VanillaNPCs), null, stats("npcStats", n.GetString()));
+			foreach (JsonElement n in data.GetProperty("projectiles").EnumerateArray()) ProjDef.Add(prefix + n.GetString(), ProjDef.Count(VanillaProjectiles));
+			foreach (JsonElement n in data.GetProperty("buffs").EnumerateArray()) BuffDef.Add(prefix + n.GetString(), BuffDef.Count(VanillaBuffs));
 			Main.ResetWorld();
 			Main.npcTexture = new Texture[NPCDef.Count(VanillaNPCs)];
 			Main.npcFrameCount = Enumerable.Repeat(1, Main.npcTexture.Length).ToArray();
+			foreach (NPCDef def in NPCDef.byType.Values)
+			{
+				Main.npcFrameCount[def.type] = def.frameCount;
+			}
 			Main.projPet = new bool[ProjDef.Count(VanillaProjectiles)];
 			TileDef.solid = new bool[TileDef.Count(VanillaTiles)];
 			List<string> gores = Directory.GetFiles(Path.Combine(folder, "Gores"), "*.png").OrderBy(f => f).ToList();

@@ -30,8 +30,7 @@ namespace IxriVex.Tests
 		Item[] Kill(int type)
 		{
 			Main.item.ToList().ForEach(i => i.active = false);
-			NPC npc = Main.npc[NPC.NewNPC(800, 800, type)];
-			npc.StrikeNPC(9999, 0f, 1);
+			Main.npc[NPC.NewNPC(800, 800, type)].NPCLoot();
 			return Main.item.Where(i => i.active).ToArray();
 		}
 

@@ -11,9 +11,7 @@ namespace IxriVex.Tests
 	{
 		NPC Spawn(string name)
 		{
-			NPC npc = Main.npc[NPC.NewNPC(1000, 1000, "IxriVex:" + name)];
-			npc.life = npc.lifeMax = 1000;
-			return npc;
+			return Main.npc[NPC.NewNPC(1000, 1000, "IxriVex:" + name)];
 		}
 
 		[Theory]
@@ -62,6 +60,37 @@ namespace IxriVex.Tests
 			Assert.Equal(Type("IxriVex:HeadofEaterofWorld"), head.type);
 			head.StrikeNPC(9999, 0f, 1);
 			Assert.Equal(Type("IxriVex:EATEROFWORLDSHeadBoss"), Main.npc.Single(n => n.active).type);
+		}
+
+		[Fact]
+		public void StrikesPlayTheirSoundsAndLeaveTheDeadAlone()
+		{
+			NPC lord = Spawn("DerpLordBoss");
+			lord.StrikeNPC(50, 0f, 1);
+			Assert.Equal(lord.lifeMax - 40, lord.life);
+			Assert.Empty(Main.playedSounds);
+			lord.StrikeNPC(9999, 0f, 1);
+			Assert.Equal(new[] { "3:1", "4:18" }, Main.playedSounds);
+			Assert.Equal(0.0, lord.StrikeNPC(9999, 0f, 1));
+			Assert.Equal(0.0, Main.npc[NPC.NewNPC(1000, 1000, 4)].StrikeNPC(9999, 0f, 1));
+			Assert.Equal(2, Main.playedSounds.Count);
+			Assert.Single(Main.chatLine);
+		}
+
+		[Fact]
+		public void StrikesOnAWormsBodyWoundAndKillItsHead()
+		{
+			Main.rand = new Dice(1);
+			NPC head = Spawn("FortifiedEaterofWorldsHeadBoss");
+			head.modNPC.AI();
+			NPC body = Main.npc[(int)head.ai[0]];
+			body.StrikeNPC(100, 0f, 1);
+			Assert.Equal(head.lifeMax - 90, head.life);
+			body.StrikeNPC(9999, 0f, 1);
+			Assert.False(head.active);
+			Assert.Equal("No...no! This cannot be! I'm the EATER OF WORLDS!", Main.chatLine.Single().text);
+			Assert.True(NPC.AnyNPCs(Type("IxriVex:HeadofEaterofWorld")));
+			Assert.False(NPC.AnyNPCs(Type("IxriVex:EATEROFWORLDSHeadBoss")));
 		}
 	}
 }

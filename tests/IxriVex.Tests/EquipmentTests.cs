@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using TAPI;
 using Terraria;
 using Xunit;
@@ -9,13 +10,14 @@ namespace IxriVex.Tests
 {
 	public class EquipmentTests : Host
 	{
-		// What a hook changed on the player: each changed stat as name=value, then the buffs on, as buff<type>=time.
+		// What the player holds after a hook, against a new player: each stat apart as name=value, then the buffs on, as buff<type>=time.
 		string Changes(Action<Player> hook)
 		{
-			var fields = typeof(Player).GetFields().Where(f => f.FieldType.IsPrimitive || f.FieldType == typeof(string)).ToArray();
-			object[] before = fields.Select(f => f.GetValue(player)).ToArray();
+			var fields = typeof(Player).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+				.Where(f => f.FieldType.IsPrimitive || f.FieldType == typeof(string)).ToArray();
+			Player fresh = new Player();
 			hook(player);
-			return string.Join(" ", fields.Where((f, i) => !Equals(before[i], f.GetValue(player)))
+			return string.Join(" ", fields.Where(f => !Equals(f.GetValue(fresh), f.GetValue(player)))
 				.Select(f => string.Format(CultureInfo.InvariantCulture, "{0}={1:0.###}", f.Name, f.GetValue(player)))
 				.Concat(Buffs().Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(b => "buff" + b)));
 		}
@@ -93,7 +95,8 @@ namespace IxriVex.Tests
 			ModItemOf("FrostHydraCrownC").Effects(player);
 			Assert.Equal(100, Main.projectile.Single(p => p.active && p.type == 308).damage);
 			Main.rand = new Dice(1);
-			Assert.Equal("magmaStone=True fireWalk=True moveSpeed=1.8", Changes(ModItemOf("BurningEyes").Effects));
+			player.ResetEffects();
+			Assert.Equal("magmaStone=True fireWalk=True statLife=25 moveSpeed=1.8", Changes(ModItemOf("BurningEyes").Effects));
 			Assert.Equal(6, Main.dust.Single(d => d.active).type);
 			ModItemOf("MissileOrdinance").Effects(player);
 			Assert.Equal(2, Main.projectile.Count(p => p.active));
@@ -113,11 +116,11 @@ namespace IxriVex.Tests
 		[InlineData("ReckoningBuff", "meleeCrit=9 meleeDamage=1.02 meleeSpeed=1.08 moveSpeed=1.05")]
 		public void BuffsChangeThePlayerEachTickWhileTheyLast(string buff, string changes)
 		{
-			player.AddBuff("IxriVex:" + buff, 2);
+			player.AddBuff("IxriVex:" + buff, 10);
 			string type = "buff" + BuffDef.byName["IxriVex:" + buff].type;
-			Assert.Equal(changes + " " + type + "=1", Changes(p => p.UpdateBuffs()));
-			Changes(p => p.UpdateBuffs());
-			Assert.Equal(-1, player.HasBuff("IxriVex:" + buff));
+			Assert.Equal(changes + " " + type + "=1", Changes(p => Enumerable.Range(0, 9).ToList().ForEach(tick => p.UpdateBuffs())));
+			Assert.Equal(changes, Changes(p => p.UpdateBuffs()));
+			Assert.Equal("", Changes(p => p.UpdateBuffs()));
 		}
 
 		[Fact]

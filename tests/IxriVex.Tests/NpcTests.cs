@@ -67,11 +67,12 @@ namespace IxriVex.Tests
 		{
 			Main.rand = new Dice(0);
 			Main.dayTime = false;
-			Main.tile[1990, 290].type = 1;
-			TileDef.solid[1] = true;
 			NPC npc = Spawn(boss);
+			Main.tile[1990, (int)((player.position.Y - 150f + npc.width) / 16f)].type = 1;
+			TileDef.solid[1] = true;
+			Vector2 spawned = npc.position;
 			npc.modNPC.AI();
-			Assert.Equal(new Vector2(31000f, 4800f), npc.position);
+			Assert.Equal(spawned, npc.position);
 			TileDef.solid[1] = false;
 			npc.modNPC.AI();
 			Assert.Equal(player.position - new Vector2(150f, 150f), npc.position);
@@ -121,20 +122,19 @@ namespace IxriVex.Tests
 		}
 
 		[Theory]
-		[InlineData("ChillDragonBoss")]
-		[InlineData("ThanatosDragonBoss")]
-		[InlineData("LandSharkC")]
-		[InlineData("LandSharkLeaderBoss")]
-		[InlineData("NarwhalC")]
-		[InlineData("FableWaspQueenBoss")]
-		public void SelectFrameStepsThroughTheSheetFacingThePlayer(string boss)
+		[InlineData("ChillDragonBoss", 80)]
+		[InlineData("ThanatosDragonBoss", 80)]
+		[InlineData("LandSharkC", 40)]
+		[InlineData("LandSharkLeaderBoss", 80)]
+		[InlineData("NarwhalC", 40)]
+		[InlineData("FableWaspQueenBoss", 80)]
+		public void SelectFrameStepsThroughTheSheetFacingThePlayer(string boss, int frameHeight)
 		{
 			NPC npc = Spawn(boss);
-			Main.npcFrameCount[npc.type] = 4;
 			for (int tick = 1; tick <= 16; tick++)
 			{
 				npc.modNPC.SelectFrame(0);
-				Assert.Equal(tick % 16 / 4 * 16, npc.frame.Y);
+				Assert.Equal(tick % 16 / 4 * frameHeight, npc.frame.Y);
 			}
 			Assert.Equal(-1, npc.spriteDirection);
 			npc.position.X = 40000f;

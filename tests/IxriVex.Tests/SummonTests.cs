@@ -23,6 +23,12 @@ namespace IxriVex.Tests
 			return Main.npc.Where(n => n.active).ToArray();
 		}
 
+		// Where NewNPC was asked to place the NPC: the middle of its bottom edge.
+		static Vector2 Foot(NPC npc)
+		{
+			return npc.position + new Vector2(npc.width / 2, npc.height);
+		}
+
 		[Theory]
 		[InlineData("IcySlurpC", "IxriVex:ChillDragonBoss", 1200, -400, "Chill Dragon is not so chilled now!", 0xAF4BFF, "15:0", 59)]
 		[InlineData("BeetleFoodC", "IxriVex:DerpLordBoss", 1200, -400, "Derp Lord has arrisen!", 0xAF4BFF, "15:0", -1)]
@@ -58,7 +64,7 @@ namespace IxriVex.Tests
 
 			NPC spawned = Assert.Single(Spawned());
 			Assert.Equal(NPCDef.byName[boss].type, spawned.type);
-			Assert.Equal(new Vector2((int)player.Center.X + dx, (int)player.Center.Y + dy), spawned.position);
+			Assert.Equal(new Vector2((int)player.Center.X + dx, (int)player.Center.Y + dy), Foot(spawned));
 			Assert.Equal(chat, Main.chatLine.SingleOrDefault()?.text);
 			Assert.Equal(rgb, Main.chatLine.Select(l => l.color.R << 16 | l.color.G << 8 | l.color.B).SingleOrDefault());
 			Assert.Equal(sound, Main.playedSounds.SingleOrDefault());
@@ -72,7 +78,7 @@ namespace IxriVex.Tests
 			Use("IxriVex:AncientSharkSlab");
 			NPC[] sharks = Spawned();
 			Assert.Equal(12, sharks.Count(n => n.type == Type("IxriVex:LandSharkC")));
-			Assert.Equal(new Vector2((int)player.Center.X - 1200, (int)player.Center.Y + 1000), sharks.Single(n => n.type == Type("IxriVex:LandSharkLeaderBoss")).position);
+			Assert.Equal(new Vector2((int)player.Center.X - 1200, (int)player.Center.Y + 1000), Foot(sharks.Single(n => n.type == Type("IxriVex:LandSharkLeaderBoss"))));
 			Assert.Equal("13 Land Sharks have awoken!", Main.chatLine.Single().text);
 		}
 

@@ -76,9 +76,7 @@ namespace IxriVex.Tests
 		[Fact]
 		public void TheRemowerSwingsLow()
 		{
-			ModItem remower = ModItemOf("TheRemower");
-			remower.item.useAnimation = 20;
-			remower.UseStyle(player);
+			ModItemOf("TheRemower").UseStyle(player);
 			Assert.Equal(40, player.itemAnimationMax);
 			Assert.Equal((1 * 0.75f / 40 - 0.5f) * -3.5f - 0.3f, player.itemRotation, 5);
 		}
@@ -139,9 +137,7 @@ namespace IxriVex.Tests
 			{
 				Main.ResetWorld();
 				Main.rand = new Dice(face);
-				ModItem sword = ModItemOf(weapon);
-				sword.item.shootSpeed = 12f;
-				Assert.False(sword.PreShoot(player, new Vector2(40f, 300f), new Vector2(3f, 4f), 1, 25, 1f));
+				Assert.False(ModItemOf(weapon).PreShoot(player, new Vector2(40f, 300f), new Vector2(3f, 4f), 1, 25, 1f));
 				Projectile fired = Main.projectile.Single(p => p.active);
 				Assert.Equal(ProjDef.byName[shot].type, fired.type);
 				Assert.Equal(900f + (face == 0 ? -reach : reach), fired.position.X, 3);

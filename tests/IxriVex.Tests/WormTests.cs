@@ -49,23 +49,27 @@ namespace IxriVex.Tests
 			Assert.Equal(62, Segments(worm).Length);
 		}
 
+		// The tick after the head grows its body: each segment's AI runs in slot order, as Terraria's loop runs them.
 		[Theory]
-		[InlineData("EATEROFWORLDSBody", 110f)]
-		[InlineData("EATEROFWORLDSTail", 64f)]
-		[InlineData("FortifiedEaterofWorldsBody", 64f)]
-		[InlineData("FortifiedEaterofWorldsTail", 64f)]
-		public void SegmentsFollowTheirLeaderAtTheirSpacing(string name, float spacing)
+		[InlineData("EATEROFWORLDSHeadBoss", 110f, 64f)]
+		[InlineData("FortifiedEaterofWorldsHeadBoss", 64f, 64f)]
+		public void SegmentsFollowTheirLeaderAtTheirSpacing(string head, float body, float tail)
 		{
-			NPC leader = Main.npc[NPC.NewNPC(1000, 1000, 4)];
-			NPC segment = Main.npc[NPC.NewNPC(1000, 1000, "IxriVex:" + name)];
-			segment.ai[1] = leader.whoAmI;
-			segment.scale = 1.5f;
-			segment.position = new Vector2(1200f, 1000f);
-			segment.modNPC.AI();
-			Assert.Equal(1000f + spacing * 1.5f, segment.Center.X, 3);
-			Assert.Equal(1000f, segment.Center.Y, 3);
-			Assert.Equal(MathHelper.Pi * 1.5f, segment.rotation, 3);
-			Assert.Equal(Vector2.Zero, segment.velocity);
+			Main.rand = new Dice(1);
+			NPC worm = Main.npc[NPC.NewNPC(1000, 1000, "IxriVex:" + head)];
+			worm.modNPC.AI();
+			NPC[] segments = Segments(worm);
+			foreach (NPC segment in segments)
+			{
+				segment.modNPC.AI();
+			}
+			foreach (NPC segment in segments)
+			{
+				Vector2 behind = segment.Center - Main.npc[(int)segment.ai[1]].Center;
+				Assert.Equal(segment == segments.Last() ? tail : body, behind.Length(), 3);
+				Assert.Equal(MathHelper.WrapAngle((-behind).ToRotation() + MathHelper.PiOver2), MathHelper.WrapAngle(segment.rotation), 3);
+				Assert.Equal(Vector2.Zero, segment.velocity);
+			}
 		}
 
 		[Theory]
