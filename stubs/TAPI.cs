@@ -98,6 +98,7 @@ namespace TAPI
 		public string name;
 		public int type;
 		public Type modClass;
+		static readonly JsonSerializerOptions statFields = new JsonSerializerOptions { IncludeFields = true };
 
 		internal static void Clear()
 		{
@@ -107,7 +108,7 @@ namespace TAPI
 
 		internal static T Add(string name, int type, Type modClass = null, JsonElement stats = default(JsonElement))
 		{
-			T def = stats.ValueKind == JsonValueKind.Object ? stats.Deserialize<T>(new JsonSerializerOptions { IncludeFields = true }) : new T();
+			T def = stats.ValueKind == JsonValueKind.Object ? stats.Deserialize<T>(statFields) : new T();
 			def.name = name;
 			def.type = type;
 			def.modClass = modClass;
