@@ -85,8 +85,11 @@ namespace IxriVex.NPCs
 					delta_y_ex *= dist;
 					int dmg = 100;
 					int proj_type = ProjDef.byName["Vanilla:Boulder"].type;
-					int new_projectile = Projectile.NewProjectile(pos_ex.X, pos_ex.Y, delta_x_ex, delta_y_ex, proj_type, dmg, 0f, Main.myPlayer, 0f, 0f);
-					Main.projectile[new_projectile].timeLeft = 1000;
+					if (Main.netMode != 1)
+					{
+						int new_projectile = Projectile.NewProjectile(pos_ex.X, pos_ex.Y, delta_x_ex, delta_y_ex, proj_type, dmg, 0f, Main.myPlayer, 0f, 0f);
+						Main.projectile[new_projectile].timeLeft = 1000;
+					}
 				}
 				this.npc.netUpdate = true;
 			}
@@ -106,8 +109,11 @@ namespace IxriVex.NPCs
 					delta_y_ex *= dist;
 					int dmg = 20;
 					int proj_type = ProjDef.byName["IxriVex:VenomWaveC"].type;
-					int new_projectile = Projectile.NewProjectile(pos_ex.X, pos_ex.Y, delta_x_ex, delta_y_ex, proj_type, dmg, 0f, Main.myPlayer, 0f, 0f);
-					Main.projectile[new_projectile].timeLeft = 1000;
+					if (Main.netMode != 1)
+					{
+						int new_projectile = Projectile.NewProjectile(pos_ex.X, pos_ex.Y, delta_x_ex, delta_y_ex, proj_type, dmg, 0f, Main.myPlayer, 0f, 0f);
+						Main.projectile[new_projectile].timeLeft = 1000;
+					}
 				}
 				this.npc.netUpdate = true;
 			}

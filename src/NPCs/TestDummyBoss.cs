@@ -67,7 +67,7 @@ namespace IxriVex.NPCs
 					int num497 = ProjDef.byName["Vanilla:Missile"].type;
 					Main.PlaySound(2, (int)this.npc.Center.X, (int)this.npc.Center.Y, 20);
 					float num498 = (float)Math.Atan2((double)(this.npc.Center.Y - (Main.player[this.npc.target].position.Y + (float)Main.player[this.npc.target].height * 0.5f)), (double)(this.npc.Center.X - (Main.player[this.npc.target].position.X + (float)Main.player[this.npc.target].width * 0.5f)));
-					if (Main.netMode != -100)
+					if (Main.netMode != 1)
 					{
 						int num499 = Projectile.NewProjectile(this.npc.Center.X, this.npc.Center.Y, (float)(Math.Cos((double)num498) * (double)num495 * -1.0), (float)(Math.Sin((double)num498) * (double)num495 * -1.0), num497, num496, 0f, Main.myPlayer, 0f, 0f);
 						Main.projectile[num499].rotation = (float)Math.Atan2((double)(this.npc.Center.Y - (Main.player[this.npc.target].position.Y + (float)Main.player[this.npc.target].height * 0.5f)), (double)(this.npc.Center.X - (Main.player[this.npc.target].position.X + (float)Main.player[this.npc.target].width * 0.5f)));

@@ -56,7 +56,7 @@ namespace IxriVex.Tests
 
 		[Theory]
 		[InlineData("aHoodofFear", "maxMinions=4 setBonus=Panic! buff63=1")]
-		[InlineData("ChestSetofFear", "maxMinions=4 setBonus=Increases max number of minions by 3 buff63=1")]
+		[InlineData("ChestSetofFear", "maxMinions=4 setBonus=Panic! Increases max number of minions by 3 buff63=1")]
 		[InlineData("GreavesofFear", "maxMinions=4 setBonus=Panic! buff63=1")]
 		[InlineData("UnholyPossessedArmor", "meleeDamage=1.1 magicDamage=1.1 rangedDamage=1.1 moveSpeed=1.5 meleeCritMult=2.9 magicCritMult=2.9 rangedCritMult=2.9 setBonus=Increased damage, critical strike damage and movement speed buff80=1")]
 		[InlineData("SilverArmorofSolace", "maxMinions=4 setBonus=Increases max number of minions by 3 buffDefensive=1")]

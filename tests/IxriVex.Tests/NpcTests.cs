@@ -24,6 +24,8 @@ namespace IxriVex.Tests
 		[InlineData("FableWaspQueenBoss", "IxriVex:VenomWaveC", 120, 30)]
 		[InlineData("TheCrimsonKnightGood", "IxriVex:CCrimsonStabGud", 30, 160)]
 		[InlineData("CPixiePortal", "IxriVex:AngryPixieC", 480, 80)]
+		[InlineData("EATEROFWORLDSHeadBoss", "IxriVex:CMassiveVileSpit", 1000, 60)]
+		[InlineData("FortifiedEaterofWorldsHeadBoss", "IxriVex:CMassiveVileSpit", 300, 60)]
 		public void BossesShootAtTheirTargetWhileMovingTowardIt(string boss, string shot, int timeLeft, int damage)
 		{
 			Main.rand = new Dice(1);
@@ -38,6 +40,45 @@ namespace IxriVex.Tests
 			Assert.Equal(damage, fired.damage);
 			Assert.Equal(8f, fired.velocity.Length(), 3);
 			Assert.True(fired.velocity.X > 0f);
+		}
+
+		// A client's AI rolls its own attacks: the server's shots and segments are the only ones.
+		[Theory]
+		[InlineData("ChillDragonBoss")]
+		[InlineData("ThanatosDragonBoss")]
+		[InlineData("DerpLordBoss")]
+		[InlineData("CoffinCrackerBoss")]
+		[InlineData("CGravelordNitoBoss")]
+		[InlineData("FableWaspQueenBoss")]
+		[InlineData("TheCrimsonKnightGood")]
+		[InlineData("CPixiePortal")]
+		[InlineData("CometRiderBoss")]
+		[InlineData("EATEROFWORLDSHeadBoss")]
+		[InlineData("FortifiedEaterofWorldsHeadBoss")]
+		[InlineData("OversizedBoneSerpentHeadBoss")]
+		public void ClientsLeaveShotsAndSegmentsToTheServer(string boss)
+		{
+			Main.rand = new Dice(1);
+			Main.dayTime = false;
+			Main.netMode = 1;
+			NPC npc = Spawn(boss);
+			npc.velocity = new Vector2(3f, 0f);
+			npc.modNPC.AI();
+			Assert.DoesNotContain(Main.projectile, p => p.active);
+			Assert.Single(Main.npc, n => n.active);
+		}
+
+		[Fact]
+		public void CometRiderWaitsOutItsCooldownBetweenFrostWaves()
+		{
+			Main.rand = new Dice(1);
+			Main.dayTime = false;
+			NPC npc = Spawn("CometRiderBoss");
+			npc.modNPC.AI();
+			npc.modNPC.AI();
+			Assert.Single(Main.projectile, p => p.active && p.type == 348);
+			npc.modNPC.AI();
+			Assert.Equal(2, Main.projectile.Count(p => p.active && p.type == 348));
 		}
 
 		[Theory]

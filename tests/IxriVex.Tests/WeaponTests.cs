@@ -76,9 +76,18 @@ namespace IxriVex.Tests
 		[Fact]
 		public void TheRemowerSwingsLow()
 		{
-			ModItemOf("TheRemower").UseStyle(player);
+			ModItem remower = ModItemOf("TheRemower");
+			remower.UseStyle(player);
 			Assert.Equal(40, player.itemAnimationMax);
 			Assert.Equal((1 * 0.75f / 40 - 0.5f) * -3.5f - 0.3f, player.itemRotation, 5);
+			// The host counts the swing down to its end; the next swing is doubled too.
+			while (--player.itemAnimation > 0)
+			{
+				remower.UseStyle(player);
+			}
+			player.itemAnimation = 20;
+			remower.UseStyle(player);
+			Assert.Equal(40, player.itemAnimation);
 		}
 
 		[Theory]

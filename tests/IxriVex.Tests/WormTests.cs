@@ -16,6 +16,7 @@ namespace IxriVex.Tests
 
 		[Theory]
 		[InlineData("EATEROFWORLDSHeadBoss", "IxriVex:EATEROFWORLDSBody", "IxriVex:EATEROFWORLDSTail", 30)]
+		[InlineData("FortifiedEaterofWorldsHeadBoss", "IxriVex:FortifiedEaterofWorldsBody", "IxriVex:FortifiedEaterofWorldsTail", 30)]
 		[InlineData("OversizedBoneSerpentHeadBoss", "IxriVex:OversizedBoneSerpentBody", "IxriVex:OversizedBoneSerpentTail", 19)]
 		public void WormHeadsGrowTheirLinkedBodyOnTheFirstTickOnly(string head, string body, string tail, int bodies)
 		{
@@ -35,18 +36,6 @@ namespace IxriVex.Tests
 				Assert.Equal(worm.whoAmI, segment.realLife);
 				ahead = segment;
 			}
-		}
-
-		[Fact]
-		public void FortifiedEaterGrowsThirtyOneMoreSegmentsEveryTick()
-		{
-			Main.rand = new Dice(1);
-			NPC worm = Main.npc[NPC.NewNPC(1000, 1000, "IxriVex:FortifiedEaterofWorldsHeadBoss")];
-			worm.modNPC.AI();
-			Assert.Equal(31, Segments(worm).Length);
-			Assert.Equal("IxriVex:FortifiedEaterofWorldsTail", NPCDef.byType[Segments(worm).Last().type].name);
-			worm.modNPC.AI();
-			Assert.Equal(62, Segments(worm).Length);
 		}
 
 		// The tick after the head grows its body: each segment's AI runs in slot order, as Terraria's loop runs them.
@@ -94,15 +83,21 @@ namespace IxriVex.Tests
 		}
 
 		[Fact]
-		public void BoneSerpentTailSpitsOutABoneSerpentEachTick()
+		public void BoneSerpentTailSpitsOutABoneSerpentWhenItsCountReachesTen()
 		{
 			Main.rand = new Dice(1);
 			NPC leader = Main.npc[NPC.NewNPC(1000, 1000, 4)];
 			NPC tail = Main.npc[NPC.NewNPC(1200, 1000, "IxriVex:OversizedBoneSerpentTail")];
 			tail.ai[1] = leader.whoAmI;
+			for (int tick = 1; tick < 10; tick++)
+			{
+				tail.modNPC.AI();
+			}
+			Assert.False(NPC.AnyNPCs(39));
 			tail.modNPC.AI();
 			NPC serpent = Main.npc.Single(n => n.active && n.type == 39);
 			Assert.Equal(-8f, serpent.velocity.Y);
+			Assert.Equal(9f, tail.ai[0]);
 			Assert.Equal(1, tail.spriteDirection);
 		}
 	}

@@ -24,9 +24,11 @@ namespace IxriVex.NPCs {
                     sY *= HC;
                     int projDam = 100;
                     int type = ProjDef.byName["Vanilla:Ice Spike"].type;
-                    int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
-                    Main.projectile[newProj].scale = 2f;
-                    Main.projectile[newProj].timeLeft = 1000;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
+                        Main.projectile[newProj].scale = 2f;
+                        Main.projectile[newProj].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
@@ -43,8 +45,10 @@ namespace IxriVex.NPCs {
                     sY *= HC;
                     int projDam = 60;
                     int type = ProjDef.byName["Vanilla:Icewater Spit"].type;
-                    int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
-                    Main.projectile[newProj].timeLeft = 1000;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
+                        Main.projectile[newProj].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
@@ -61,8 +65,10 @@ namespace IxriVex.NPCs {
                     sY *= HC;
                     int projDam = 60;
                     int type = ProjDef.byName["Vanilla:Frost Blast"].type;
-                    int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
-                    Main.projectile[newProj].timeLeft = 1000;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
+                        Main.projectile[newProj].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
@@ -79,8 +85,10 @@ namespace IxriVex.NPCs {
                     sY *= HC;
                     int projDam = 40;
                     int type = ProjDef.byName["IxriVex:FreezeAttackC"].type;
-                    int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
-                    Main.projectile[newProj].timeLeft = 240;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile(center.X, center.Y, sX, sY, type, projDam, 0f, Main.myPlayer);
+                        Main.projectile[newProj].timeLeft = 240;
+                    }
                 }
                 npc.netUpdate = true;
             }

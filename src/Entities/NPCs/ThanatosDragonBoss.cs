@@ -24,9 +24,11 @@ namespace IxriVex.NPCs {
                     float speedY = sY * ratio;
                     int projDam = 80;
                     int type = ProjDef.byName["Vanilla:Inferno"].type;
-                    int newProj = Projectile.NewProjectile( center.X, center.Y, speedX, speedY, type, projDam, 0.0f, Main.myPlayer );
-                    Main.projectile[newProj].scale = 2;
-                    Main.projectile[newProj].timeLeft = 1000;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile( center.X, center.Y, speedX, speedY, type, projDam, 0.0f, Main.myPlayer );
+                        Main.projectile[newProj].scale = 2;
+                        Main.projectile[newProj].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
@@ -43,8 +45,10 @@ namespace IxriVex.NPCs {
                     float speedY = sY * ratio;
                     int projDam = 50;
                     int type = ProjDef.byName["Vanilla:Flames 2"].type;
-                    int newProj = Projectile.NewProjectile( center.X, center.Y, speedX, speedY, type, projDam, 0.0f, Main.myPlayer );
-                    Main.projectile[newProj].timeLeft = 1000;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile( center.X, center.Y, speedX, speedY, type, projDam, 0.0f, Main.myPlayer );
+                        Main.projectile[newProj].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
@@ -61,8 +65,10 @@ namespace IxriVex.NPCs {
                     float speedY = sY * ratio;
                     int projDam = 70;
                     int type = ProjDef.byName["Vanilla:Fireball"].type;
-                    int newProj = Projectile.NewProjectile( center.X, center.Y, speedX, speedY, type, projDam, 0.0f, Main.myPlayer );
-                    Main.projectile[newProj].timeLeft = 1000;
+                    if (Main.netMode != 1) {
+                        int newProj = Projectile.NewProjectile( center.X, center.Y, speedX, speedY, type, projDam, 0.0f, Main.myPlayer );
+                        Main.projectile[newProj].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }

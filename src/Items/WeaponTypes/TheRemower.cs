@@ -34,6 +34,9 @@ namespace IxriVex.Items {
 				player.itemAnimationMax = (int)(item.useAnimation * player.meleeSpeed) * 2;
 				anim = player.itemAnimation;
 				animMax = player.itemAnimationMax;
+				if(anim <= 1) {
+					lowState[player.whoAmI] = false;
+				}
 				if(lowDelay[player.whoAmI] <= 0) {
 					lowDelay[player.whoAmI]++;
 					if(lowDelay[player.whoAmI] >= 0) {

@@ -91,10 +91,13 @@ namespace IxriVex.NPCs
                     num6 *= num8;
                     int damage = 150;
                     int type = ProjDef.byName["IxriVex:Tombstone_CC"].type;
-                    int num10 = Projectile.NewProjectile(center4.X, center4.Y, num5, num6, type, damage, 0.0f,
-                        Main.myPlayer);
-                    Main.projectile[num10].scale = 1;
-                    Main.projectile[num10].timeLeft = 2400;
+                    if (Main.netMode != 1)
+                    {
+                        int num10 = Projectile.NewProjectile(center4.X, center4.Y, num5, num6, type, damage, 0.0f,
+                            Main.myPlayer);
+                        Main.projectile[num10].scale = 1;
+                        Main.projectile[num10].timeLeft = 2400;
+                    }
                 }
 
                 npc.netUpdate = true;
@@ -120,9 +123,12 @@ namespace IxriVex.NPCs
                     num13 *= num15;
                     int damage = 150;
                     int type = ProjDef.byName["Vanilla:Death Laser"].type;
-                    int num20 = Projectile.NewProjectile(center4.X, center4.Y, num12, num13, type, damage, 0.0f,
-                        Main.myPlayer);
-                    Main.projectile[num20].timeLeft = 1000;
+                    if (Main.netMode != 1)
+                    {
+                        int num20 = Projectile.NewProjectile(center4.X, center4.Y, num12, num13, type, damage, 0.0f,
+                            Main.myPlayer);
+                        Main.projectile[num20].timeLeft = 1000;
+                    }
                 }
 
                 npc.netUpdate = true;

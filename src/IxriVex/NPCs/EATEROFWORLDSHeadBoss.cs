@@ -38,9 +38,12 @@ namespace IxriVex
                     dx *= length; dy *= length;
                     int damage = 1;
                     int projType = ProjDef.byName["Vanilla:Corrupt Spray"].type;
-                    int projIndex = Projectile.NewProjectile(center.X, center.Y,
-                        dx, dy, projType, damage, 0f, Main.myPlayer);
-                    Main.projectile[projIndex].timeLeft = 1000;
+                    if (Main.netMode != 1)
+                    {
+                        int projIndex = Projectile.NewProjectile(center.X, center.Y,
+                            dx, dy, projType, damage, 0f, Main.myPlayer);
+                        Main.projectile[projIndex].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
@@ -59,17 +62,20 @@ namespace IxriVex
                     Main.PlaySound(2, (int)npc.position.X, (int)npc.position.Y, 5);
                     float spitLength = (float)Math.Sqrt(spitX * spitX + spitY * spitY);
                     spitLength = spitSpeed / spitLength;
-                    spitX *= 200f; spitY *= 200f;
+                    spitX *= spitLength; spitY *= spitLength;
                     int spitDamage = 60;
                     int spitType = ProjDef.byName["IxriVex:CMassiveVileSpit"].type;
-                    int spitIndex = Projectile.NewProjectile(spitCenter.X, spitCenter.Y,
-                        spitX, spitY, spitType, spitDamage, 0f, Main.myPlayer);
-                    Main.projectile[spitIndex].scale = 2f;
-                    Main.projectile[spitIndex].timeLeft = 1000;
+                    if (Main.netMode != 1)
+                    {
+                        int spitIndex = Projectile.NewProjectile(spitCenter.X, spitCenter.Y,
+                            spitX, spitY, spitType, spitDamage, 0f, Main.myPlayer);
+                        Main.projectile[spitIndex].scale = 2f;
+                        Main.projectile[spitIndex].timeLeft = 1000;
+                    }
                 }
                 npc.netUpdate = true;
             }
-            if (!segmentsSpawned)
+            if (!segmentsSpawned && Main.netMode != 1)
             {
                 int previous = npc.whoAmI;
                 for (int i = 0; i < 31; i++)

@@ -7,6 +7,7 @@ namespace IxriVex
 {
 	public class FortifiedEaterofWorldsHeadBoss : ModNPC
 	{
+		private bool segmentsSpawned;
 
 		
 		public override void AI()
@@ -29,20 +30,23 @@ namespace IxriVex
 						Main.PlaySound(2, (int)base.npc.position.X, (int)base.npc.position.Y, 5);
 						float distance = (float)Math.Sqrt((double)(deltaX * deltaX + deltaY * deltaY));
 						distance = speed / distance;
-						deltaX *= 180f;
-						deltaY *= 180f;
+						deltaX *= distance;
+						deltaY *= distance;
 						int spitDamage = 60;
 						ProjDef proj = ProjDef.byName["IxriVex:CMassiveVileSpit"];
 						int spitType = proj.type;
-						int spitIndex = Projectile.NewProjectile(mouth.X, mouth.Y, deltaX, deltaY, spitType, spitDamage, 0f, Main.myPlayer, 0f, 0f);
-						Main.projectile[spitIndex].scale = 2f;
-						Main.projectile[spitIndex].timeLeft = 300;
+						if (Main.netMode != 1)
+						{
+							int spitIndex = Projectile.NewProjectile(mouth.X, mouth.Y, deltaX, deltaY, spitType, spitDamage, 0f, Main.myPlayer, 0f, 0f);
+							Main.projectile[spitIndex].scale = 2f;
+							Main.projectile[spitIndex].timeLeft = 300;
+						}
 					}
 					base.npc.netUpdate = true;
 				}
 				int previous = base.npc.whoAmI;
 				int segment = 0;
-				while (segment < 31)
+				while (!segmentsSpawned && Main.netMode != 1 && segment < 31)
 				{
 					int segmentIndex = 0;
 					if (segment >= 30)
@@ -61,6 +65,7 @@ namespace IxriVex
 					previous = segmentIndex;
 					segment++;
 				}
+				segmentsSpawned = true;
 				if (Main.player[base.npc.target].dead && base.npc.timeLeft > 180)
 				{
 					base.npc.timeLeft = 180;

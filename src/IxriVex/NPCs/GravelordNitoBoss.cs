@@ -42,10 +42,13 @@ namespace IxriVex.NPCs
                     num4 *= num6;
                     int damage = 100;
                     int type = ProjDef.byName["IxriVex:NitoMiasmaShockwave"].type;
-                    int num10 = Projectile.NewProjectile(center4.X, center4.Y, num3, num4, type, damage, 0.0f,
-                        Main.myPlayer);
-                    Main.projectile[num10].scale = 2;
-                    Main.projectile[num10].timeLeft = 600;
+                    if (Main.netMode != 1)
+                    {
+                        int num10 = Projectile.NewProjectile(center4.X, center4.Y, num3, num4, type, damage, 0.0f,
+                            Main.myPlayer);
+                        Main.projectile[num10].scale = 2;
+                        Main.projectile[num10].timeLeft = 600;
+                    }
                 }
 
                 npc.netUpdate = true;
@@ -71,9 +74,12 @@ namespace IxriVex.NPCs
                     num13 *= num15;
                     int damage = 60;
                     int type = ProjDef.byName["Vanilla:Lost Soul"].type;
-                    int num20 = Projectile.NewProjectile(center4.X, center4.Y, num12, num13, type, damage, 0.0f,
-                        Main.myPlayer);
-                    Main.projectile[num20].timeLeft = 1000;
+                    if (Main.netMode != 1)
+                    {
+                        int num20 = Projectile.NewProjectile(center4.X, center4.Y, num12, num13, type, damage, 0.0f,
+                            Main.myPlayer);
+                        Main.projectile[num20].timeLeft = 1000;
+                    }
                 }
 
                 npc.netUpdate = true;

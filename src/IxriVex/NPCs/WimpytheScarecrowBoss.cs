@@ -17,13 +17,13 @@ namespace IxriVex.NPCs
                             Color.Orange, 1.5f);
                         Main.dust[dustIndex].noGravity = true;
                     }
-                    if (Main.player[npc.target].dead)
+                }
+                if (Main.player[npc.target].dead)
+                {
+                    npc.velocity.X = npc.velocity.X + 11.11f;
+                    if (npc.timeLeft > 10)
                     {
-                        npc.velocity.X = npc.velocity.X + 11.11f;
-                        if (npc.timeLeft > 10)
-                        {
-                            npc.timeLeft = 10;
-                        }
+                        npc.timeLeft = 10;
                     }
                 }
             }

@@ -55,8 +55,11 @@ namespace IxriVex.NPCs
 
                     var num5 = 80;
                     var type = ProjDef.byName["IxriVex:AngryPixieC"].type;
-                    var p = Projectile.NewProjectile(vector2.X, vector2.Y, num2, num3, type, num5, 0f, Main.myPlayer);
-                    Main.projectile[p].timeLeft = 480;
+                    if (Main.netMode != 1)
+                    {
+                        var p = Projectile.NewProjectile(vector2.X, vector2.Y, num2, num3, type, num5, 0f, Main.myPlayer);
+                        Main.projectile[p].timeLeft = 480;
+                    }
                 }
 
                 npc.netUpdate = true;

@@ -44,12 +44,13 @@ namespace IxriVex.NPCs
                     NetMessage.SendData(23, -1, -1, "", num5);
                 }
             }
-            if (npc.ai[3] >= 0f && Collision.CanHit(npc.position, npc.width, npc.height, Main.player[npc.target].position, Main.player[npc.target].width, Main.player[npc.target].height))
+            npc.ai[0] += 1f;
+            if (npc.ai[0] >= 0f && Collision.CanHit(npc.position, npc.width, npc.height, Main.player[npc.target].position, Main.player[npc.target].width, Main.player[npc.target].height))
             {
                 int type = ProjDef.byName["Vanilla:Frost Wave"].type;
                 Main.PlaySound(2, (int)npc.Center.X, (int)npc.Center.Y, 20);
                 var num6 = (float)Math.Atan2(npc.Center.Y - (Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f)), npc.Center.X - (Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f)));
-                if (Main.netMode != -100)
+                if (Main.netMode != 1)
                 {
                     var num7 = Projectile.NewProjectile(npc.Center.X, npc.Center.Y, (float)(Math.Cos(num6) * num2 * -1.0), (float)(Math.Sin(num6) * num2 * -1.0), type, num3, 0f, Main.myPlayer);
                     Main.projectile[num7].rotation = (float)Math.Atan2(npc.Center.Y - (Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f)), npc.Center.X - (Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f)));

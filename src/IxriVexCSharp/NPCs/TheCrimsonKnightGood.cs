@@ -75,8 +75,11 @@ namespace IxriVex.NPCs
 
                     var dmg = 160;
                     var type = ProjDef.byName["IxriVex:CCrimsonStabGud"].type;
-                    var proj = Projectile.NewProjectile(vector.X, vector.Y, val2, val3, type, dmg, 0f, Main.myPlayer);
-                    Main.projectile[proj].timeLeft = 30;
+                    if (Main.netMode != 1)
+                    {
+                        var proj = Projectile.NewProjectile(vector.X, vector.Y, val2, val3, type, dmg, 0f, Main.myPlayer);
+                        Main.projectile[proj].timeLeft = 30;
+                    }
                 }
 
                 npc.netUpdate = true;

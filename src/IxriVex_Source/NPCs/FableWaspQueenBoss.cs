@@ -38,9 +38,12 @@ namespace IxriVex.NPCs
 					deltaY *= length;
 					int damage = 50;
 					int projType = ProjDef.byName["Vanilla:Stinger"].type;
-					int proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, projType, damage, 0f, Main.myPlayer);
-					Main.projectile[proj].scale = 1f;
-					Main.projectile[proj].timeLeft = 1000;
+					if (Main.netMode != 1)
+					{
+						int proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, projType, damage, 0f, Main.myPlayer);
+						Main.projectile[proj].scale = 1f;
+						Main.projectile[proj].timeLeft = 1000;
+					}
 				}
 				base.npc.netUpdate = true;
 			}
@@ -58,8 +61,11 @@ namespace IxriVex.NPCs
 					deltaY *= length;
 					int damage = 30;
 					int projType = ProjDef.byName["IxriVex:VenomWaveC"].type;
-					int proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, projType, damage, 0f, Main.myPlayer);
-					Main.projectile[proj].timeLeft = 120;
+					if (Main.netMode != 1)
+					{
+						int proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, projType, damage, 0f, Main.myPlayer);
+						Main.projectile[proj].timeLeft = 120;
+					}
 				}
 				base.npc.netUpdate = true;
 			}

@@ -18,7 +18,7 @@ namespace IxriVex.Items
         public override void ArmorSetBonus(Player p)
         {
             p.setBonus = "Panic!";
-            p.setBonus = "Increases max number of minions by 3";
+            p.setBonus += " Increases max number of minions by 3";
 
             p.AddBuff(63, 1, true);
             p.maxMinions += 3;

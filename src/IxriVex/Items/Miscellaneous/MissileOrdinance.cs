@@ -9,7 +9,7 @@ namespace IxriVex.Items
     {
         public override void Effects(Player p)
         {
-            if (Main.rand.Next(250) == 0)
+            if (p.whoAmI == Main.myPlayer && Main.rand.Next(250) == 0)
                 Projectile.NewProjectile(p.position.X, p.position.Y, 0, 0, ProjDef.byName["Vanilla:Missile"].type, 100, 0, p.whoAmI, 0, 0);
         }
     }

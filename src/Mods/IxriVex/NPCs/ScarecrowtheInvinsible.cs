@@ -27,13 +27,13 @@ namespace IxriVex.NPCs
 					dust = Terraria.Dust.NewDust(new Vector2((float)npc.position.X, (float)npc.position.Y), npc.width, npc.height, 7, (float)Main.rand.Next(-5, 5), (float)Main.rand.Next(-5, 5), 50, Color.White, 1.5f);
 					Main.dust[dust].noGravity = true;
 				}
-				if (Main.player[npc.target].dead)
+			}
+			if (Main.player[npc.target].dead)
+			{
+				npc.velocity.X = npc.velocity.X + 1.11f;
+				if (npc.timeLeft > 10)
 				{
-					npc.velocity.X = npc.velocity.X + 1.11f;
-					if (npc.timeLeft > 10)
-					{
-						npc.timeLeft = 10;
-					}
+					npc.timeLeft = 10;
 				}
 			}
 		}

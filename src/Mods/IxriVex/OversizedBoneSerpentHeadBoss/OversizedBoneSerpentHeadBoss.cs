@@ -12,7 +12,7 @@ namespace IxriVex
 
 		public override void AI(){
 
-			if (!segmentsSpawned) {
+			if (!segmentsSpawned && Main.netMode != 1) {
 				int previous = npc.whoAmI;
 				for (int segment = 0; segment < 20; segment++) {
 					int spawned = 0;

@@ -12,6 +12,7 @@ namespace IxriVex
 				npc.life = 0;
 				npc.HitEffect(0, 10.0);
 				npc.active = false;
+				return;
 			}
 			if (npc.position.X > Main.npc[(int)npc.ai[1]].position.X) {
 				npc.spriteDirection = 1;
@@ -23,10 +24,13 @@ namespace IxriVex
 				int dust = Terraria.Dust.NewDust(new Vector2((float)npc.position.X, (float)npc.position.Y), npc.width, npc.height, 26, npc.velocity.X, npc.velocity.Y, 100, default(Microsoft.Xna.Framework.Color), 0.9f);
 				Terraria.Main.dust[dust].noGravity = false;
 			}
-			int spawned = Terraria.NPC.NewNPC((int)npc.Center.X, (int)npc.Center.Y, "Vanilla:Bone Serpent Head", 0);
-			Terraria.Main.npc[spawned].velocity.Y = -8f;
-			Terraria.Main.npc[spawned].velocity.X = Terraria.Main.rand.Next(-10, 10) / 10;
-			npc.ai [0] = 10-Terraria.Main.rand.Next (70);
+			npc.ai[0] += 1f;
+			if (npc.ai[0] >= 10f && Main.netMode != 1) {
+				int spawned = Terraria.NPC.NewNPC((int)npc.Center.X, (int)npc.Center.Y, "Vanilla:Bone Serpent Head", 0);
+				Terraria.Main.npc[spawned].velocity.Y = -8f;
+				Terraria.Main.npc[spawned].velocity.X = Terraria.Main.rand.Next(-10, 10) / 10f;
+				npc.ai [0] = 10-Terraria.Main.rand.Next (70);
+			}
 		}
 
 		public override void HitEffect(int hitDirection, double damage, bool isDead)
