@@ -44,28 +44,31 @@ namespace IxriVex
 					}
 					base.npc.netUpdate = true;
 				}
-				int previous = base.npc.whoAmI;
-				int segment = 0;
-				while (!segmentsSpawned && Main.netMode != 1 && segment < 31)
+				if (!segmentsSpawned && Main.netMode != 1)
 				{
-					int segmentIndex = 0;
-					if (segment >= 30)
+					int previous = base.npc.whoAmI;
+					int segment = 0;
+					while (segment < 31)
 					{
-						segmentIndex = NPC.NewNPC((int)base.npc.position.X + base.npc.width / 2, (int)base.npc.position.Y + base.npc.height / 2, NPCDef.byName["IxriVex:FortifiedEaterofWorldsTail"].type, base.npc.whoAmI);
+						int segmentIndex = 0;
+						if (segment >= 30)
+						{
+							segmentIndex = NPC.NewNPC((int)base.npc.position.X + base.npc.width / 2, (int)base.npc.position.Y + base.npc.height / 2, NPCDef.byName["IxriVex:FortifiedEaterofWorldsTail"].type, base.npc.whoAmI);
+						}
+						else
+						{
+							segmentIndex = NPC.NewNPC((int)base.npc.position.X + base.npc.width / 2, (int)base.npc.position.Y + base.npc.height / 2, NPCDef.byName["IxriVex:FortifiedEaterofWorldsBody"].type, base.npc.whoAmI);
+						}
+						Main.npc[segmentIndex].realLife = base.npc.whoAmI;
+						Main.npc[segmentIndex].ai[2] = (float)base.npc.whoAmI;
+						Main.npc[segmentIndex].ai[1] = (float)previous;
+						Main.npc[previous].ai[0] = (float)segmentIndex;
+						NetMessage.SendData(23, -1, -1, "", segmentIndex, 0f, 0f, 0f, 0f);
+						previous = segmentIndex;
+						segment++;
 					}
-					else
-					{
-						segmentIndex = NPC.NewNPC((int)base.npc.position.X + base.npc.width / 2, (int)base.npc.position.Y + base.npc.height / 2, NPCDef.byName["IxriVex:FortifiedEaterofWorldsBody"].type, base.npc.whoAmI);
-					}
-					Main.npc[segmentIndex].realLife = base.npc.whoAmI;
-					Main.npc[segmentIndex].ai[2] = (float)base.npc.whoAmI;
-					Main.npc[segmentIndex].ai[1] = (float)previous;
-					Main.npc[previous].ai[0] = (float)segmentIndex;
-					NetMessage.SendData(23, -1, -1, "", segmentIndex, 0f, 0f, 0f, 0f);
-					previous = segmentIndex;
-					segment++;
+					segmentsSpawned = true;
 				}
-				segmentsSpawned = true;
 				if (Main.player[base.npc.target].dead && base.npc.timeLeft > 180)
 				{
 					base.npc.timeLeft = 180;
