@@ -9,22 +9,22 @@ namespace IxriVex.NPCs
     {
         public override void HitEffect(int hitDirection, double damage, bool isDead)
         {
-            int num;
+            int dust;
             if (Main.netMode != 2)
             {
                 for (int i = 0; i < (isDead ? 20 : 5); i++)
                 {
-                    num = Dust.NewDust(npc.position, npc.width, npc.height, 57, npc.velocity.X * 0.2f, npc.velocity.Y * 0.2f, 100, Color.White, ((isDead && (i % 2 == 0)) ? 3f : 1f));
-                    if (isDead && (i % 2 == 0)) Main.dust[num].noGravity = true;
+                    dust = Dust.NewDust(npc.position, npc.width, npc.height, 57, npc.velocity.X * 0.2f, npc.velocity.Y * 0.2f, 100, Color.White, ((isDead && (i % 2 == 0)) ? 3f : 1f));
+                    if (isDead && (i % 2 == 0)) Main.dust[dust].noGravity = true;
                 }
                 if (isDead)
                 {
                     for (int i = 0; i < 25; i++)
                     {
-                        num = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 57, 0f, 0f, 100, default(Color), 2f);
-                        Main.dust[num].velocity *= 1.4f;
-                        Main.dust[num].noLight = true;
-                        Main.dust[num].noGravity = true;
+                        dust = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 57, 0f, 0f, 100, default(Color), 2f);
+                        Main.dust[dust].velocity *= 1.4f;
+                        Main.dust[dust].noLight = true;
+                        Main.dust[dust].noGravity = true;
                     }
                 }
             }
@@ -41,24 +41,24 @@ namespace IxriVex.NPCs
                 }
 
 
-                var num1 = 8f;
-                var vector2 = new Vector2(npc.position.X + (npc.width * 0.5f), npc.position.Y + npc.height / 2);
-                var num2 = Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f) - vector2.X + Main.rand.Next(-20, 21);
-                var num3 = Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f) - vector2.Y + Main.rand.Next(-20, 21);
-                if (num2 < 0f && npc.velocity.X < 0.0 || num2 > 0.0 && npc.velocity.X > 0.0)
+                var speed = 8f;
+                var center = new Vector2(npc.position.X + (npc.width * 0.5f), npc.position.Y + npc.height / 2);
+                var deltaX = Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f) - center.X + Main.rand.Next(-20, 21);
+                var deltaY = Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f) - center.Y + Main.rand.Next(-20, 21);
+                if (deltaX < 0f && npc.velocity.X < 0.0 || deltaX > 0.0 && npc.velocity.X > 0.0)
                 {
                     Main.PlaySound(2, (int)npc.position.X, (int)npc.position.Y, 5);
-                    var num4 = (float)Math.Sqrt(num2 * num2 + num3 * num3);
-                    num4 = num1 / num4;
-                    num2 *= num4;
-                    num3 *= num4;
+                    var length = (float)Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
+                    length = speed / length;
+                    deltaX *= length;
+                    deltaY *= length;
 
-                    var num5 = 80;
+                    var damage = 80;
                     var type = ProjDef.byName["IxriVex:AngryPixieC"].type;
                     if (Main.netMode != 1)
                     {
-                        var p = Projectile.NewProjectile(vector2.X, vector2.Y, num2, num3, type, num5, 0f, Main.myPlayer);
-                        Main.projectile[p].timeLeft = 480;
+                        var proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, type, damage, 0f, Main.myPlayer);
+                        Main.projectile[proj].timeLeft = 480;
                     }
                 }
 

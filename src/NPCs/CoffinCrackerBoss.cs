@@ -9,16 +9,16 @@ namespace IxriVex.NPCs
     {
         public override void HitEffect(int hitDirection, double damage, bool isDead)
         {
-            int num30;
+            int dust;
             if (Main.netMode != 2)
             {
-                for (int num29 = 0; num29 < (isDead ? 20 : 5); ++num29)
+                for (int i = 0; i < (isDead ? 20 : 5); ++i)
                 {
-                    num30 = Dust.NewDust(npc.position, npc.width, npc.height, 5,
-                        npc.velocity.X*0.2f, npc.velocity.Y*0.2f, 100, Color.White, isDead && (num29%2 == 0) ? 3f : 1f);
-                    if (isDead && num29 % 2 == 0)
+                    dust = Dust.NewDust(npc.position, npc.width, npc.height, 5,
+                        npc.velocity.X*0.2f, npc.velocity.Y*0.2f, 100, Color.White, isDead && (i%2 == 0) ? 3f : 1f);
+                    if (isDead && i % 2 == 0)
                     {
-                        Main.dust[num30].noGravity = true;
+                        Main.dust[dust].noGravity = true;
                     }
                 }
             }
@@ -29,36 +29,36 @@ namespace IxriVex.NPCs
                 npc.soundKilled = 0;
                 for (int index = 0; index < 25; ++index)
                 {
-                    num30 = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 31, 0.0f,
+                    dust = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 31, 0.0f,
                         0.0f, 100, new Color(), 2.0f);
-                    Main.dust[num30].velocity *= 1.4f;
-                    Main.dust[num30].noLight = true;
-                    Main.dust[num30].noGravity = true;
+                    Main.dust[dust].velocity *= 1.4f;
+                    Main.dust[dust].noLight = true;
+                    Main.dust[dust].noGravity = true;
                 }
 
-                int num31 = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
+                int gore = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
                     npc.position.Y + npc.height/2 - 24.0f), new Vector2(), Main.rand.Next(61, 64), 1.0f);
-                Main.gore[num31].scale = 1f;
-                Main.gore[num31].velocity.X += 1f;
-                Main.gore[num31].velocity.Y += 1f;
+                Main.gore[gore].scale = 1f;
+                Main.gore[gore].velocity.X += 1f;
+                Main.gore[gore].velocity.Y += 1f;
 
-                num31 = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
+                gore = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
                     npc.position.Y + npc.height/2 - 24.0f), new Vector2(), Main.rand.Next(61, 64), 1.0f);
-                Main.gore[num31].scale = 1f;
-                Main.gore[num31].velocity.X -= 1f;
-                Main.gore[num31].velocity.Y += 1f;
+                Main.gore[gore].scale = 1f;
+                Main.gore[gore].velocity.X -= 1f;
+                Main.gore[gore].velocity.Y += 1f;
 
-                num31 = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
+                gore = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
                     npc.position.Y + npc.height/2 - 24.0f), new Vector2(), Main.rand.Next(61, 64), 1.0f);
-                Main.gore[num31].scale = 1f;
-                Main.gore[num31].velocity.X += 1f;
-                Main.gore[num31].velocity.Y -= 1f;
+                Main.gore[gore].scale = 1f;
+                Main.gore[gore].velocity.X += 1f;
+                Main.gore[gore].velocity.Y -= 1f;
 
-                num31 = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
+                gore = Gore.NewGore(new Vector2(npc.position.X + npc.width/2 - 24.0f,
                     npc.position.Y + npc.height/2 - 24.0f), new Vector2(), Main.rand.Next(61, 64), 1.0f);
-                Main.gore[num31].scale = 1f;
-                Main.gore[num31].velocity.X -= 1f;
-                Main.gore[num31].velocity.Y -= 1f;
+                Main.gore[gore].scale = 1f;
+                Main.gore[gore].velocity.X -= 1f;
+                Main.gore[gore].velocity.Y -= 1f;
             }
         }
 
@@ -69,34 +69,34 @@ namespace IxriVex.NPCs
             {
                 if (npc.velocity.X != 0.0 || npc.velocity.Y != 0.0)
                 {
-                    int num3 = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 6,
-                        (float) (Main.rand.Next(-5, 5)), (float) (Main.rand.Next(-5, 5)), 50, Color.Orange, 1.5f);
-                    Main.dust[num3].noGravity = true;
+                    int dust = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 6,
+                        Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.Orange, 1.5f);
+                    Main.dust[dust].noGravity = true;
                 }
-                float num4 = 8f;
-                Vector2 center4 = new Vector2(npc.position.X + npc.width * 0.5f, npc.position.Y + npc.height / 2);
+                float speed = 8f;
+                Vector2 center = new Vector2(npc.position.X + npc.width * 0.5f, npc.position.Y + npc.height / 2);
 
-                float num5 = (float) (Main.player[npc.target].position.X + Main.player[npc.target].width * 0.5f +
-                                      Main.rand.Next(-20, 21)) - center4.X;
-                float num6 = (float) (Main.player[npc.target].position.Y + Main.player[npc.target].height * 0.5f +
-                                      Main.rand.Next(-20, 21)) - center4.Y;
+                float deltaX = (Main.player[npc.target].position.X + Main.player[npc.target].width * 0.5f +
+                                      Main.rand.Next(-20, 21)) - center.X;
+                float deltaY = (Main.player[npc.target].position.Y + Main.player[npc.target].height * 0.5f +
+                                      Main.rand.Next(-20, 21)) - center.Y;
 
                 if (
-                    (num5 < 0.0 && npc.velocity.X < 0.0) || (num5 > 0.0 && npc.velocity.X > 0.0))
+                    (deltaX < 0.0 && npc.velocity.X < 0.0) || (deltaX > 0.0 && npc.velocity.X > 0.0))
                 {
                     Main.PlaySound(0, (int) npc.position.X, (int) npc.position.Y, 5);
-                    float num7 = (float) Math.Sqrt((double) (num5*num5 + num6*num6));
-                    float num8 = num4/num7;
-                    num5 *= num8;
-                    num6 *= num8;
+                    float distance = (float) Math.Sqrt(deltaX*deltaX + deltaY*deltaY);
+                    float ratio = speed/distance;
+                    deltaX *= ratio;
+                    deltaY *= ratio;
                     int damage = 150;
                     int type = ProjDef.byName["IxriVex:Tombstone_CC"].type;
                     if (Main.netMode != 1)
                     {
-                        int num10 = Projectile.NewProjectile(center4.X, center4.Y, num5, num6, type, damage, 0.0f,
+                        int proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, type, damage, 0.0f,
                             Main.myPlayer);
-                        Main.projectile[num10].scale = 1;
-                        Main.projectile[num10].timeLeft = 2400;
+                        Main.projectile[proj].scale = 1;
+                        Main.projectile[proj].timeLeft = 2400;
                     }
                 }
 
@@ -105,29 +105,29 @@ namespace IxriVex.NPCs
 
             if (Main.rand.Next(150) == 1)
             {
-                float num11 = 8f;
-                Vector2 center4 = new Vector2(npc.position.X + npc.width * 0.5f, npc.position.Y + npc.height / 2);
+                float speed = 8f;
+                Vector2 center = new Vector2(npc.position.X + npc.width * 0.5f, npc.position.Y + npc.height / 2);
 
-                float num12 = (float) (Main.player[npc.target].position.X + Main.player[npc.target].width * 0.5f +
-                                       Main.rand.Next(-20, 21)) - center4.X;
-                float num13 = (float) (Main.player[npc.target].position.Y + Main.player[npc.target].height * 0.5f +
-                                       Main.rand.Next(-20, 21)) - center4.Y;
+                float deltaX = (Main.player[npc.target].position.X + Main.player[npc.target].width * 0.5f +
+                                       Main.rand.Next(-20, 21)) - center.X;
+                float deltaY = (Main.player[npc.target].position.Y + Main.player[npc.target].height * 0.5f +
+                                       Main.rand.Next(-20, 21)) - center.Y;
 
                 if (
-                    (num12 < 0.0 && npc.velocity.X < 0.0) || (num12 > 0.0 && npc.velocity.X > 0.0))
+                    (deltaX < 0.0 && npc.velocity.X < 0.0) || (deltaX > 0.0 && npc.velocity.X > 0.0))
                 {
                     Main.PlaySound(2, (int) npc.position.X, (int) npc.position.Y, 5);
-                    float num14 = (float) Math.Sqrt((double) (num12*num12 + num13*num13));
-                    float num15 = num11/num14;
-                    num12 *= num15;
-                    num13 *= num15;
+                    float distance = (float) Math.Sqrt(deltaX*deltaX + deltaY*deltaY);
+                    float ratio = speed/distance;
+                    deltaX *= ratio;
+                    deltaY *= ratio;
                     int damage = 150;
                     int type = ProjDef.byName["Vanilla:Death Laser"].type;
                     if (Main.netMode != 1)
                     {
-                        int num20 = Projectile.NewProjectile(center4.X, center4.Y, num12, num13, type, damage, 0.0f,
+                        int proj = Projectile.NewProjectile(center.X, center.Y, deltaX, deltaY, type, damage, 0.0f,
                             Main.myPlayer);
-                        Main.projectile[num20].timeLeft = 1000;
+                        Main.projectile[proj].timeLeft = 1000;
                     }
                 }
 
@@ -181,13 +181,13 @@ namespace IxriVex.NPCs
 
         public void Teleport(float X, float Y)
         {
-            int num32;
+            int dust;
             int index = 0;
             while (index < 20)
             {
-                num32 = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 54,
-                    (float) Main.rand.Next(-10, 10), (float) Main.rand.Next(-10, 10), 200, Color.Black, 2.0f);
-                Main.dust[num32].noGravity = true;
+                dust = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 54,
+                    Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 200, Color.Black, 2.0f);
+                Main.dust[dust].noGravity = true;
 
                 ++index;
             }
@@ -198,10 +198,10 @@ namespace IxriVex.NPCs
             index = 0;
             while (index < 20)
             {
-                num32 = Dust.NewDust(new Vector2(X, Y), npc.width, npc.height, 54,
-                    (float) (npc.velocity.X + Main.rand.Next(-10, 10)), (float) (npc.velocity.Y + Main.rand.Next(-10, 10)), 200,
+                dust = Dust.NewDust(new Vector2(X, Y), npc.width, npc.height, 54,
+                    npc.velocity.X + Main.rand.Next(-10, 10), npc.velocity.Y + Main.rand.Next(-10, 10), 200,
                     Color.Black, 2.0f);
-                Main.dust[num32].noGravity = true;
+                Main.dust[dust].noGravity = true;
 
                 ++index;
             }

@@ -27,21 +27,18 @@ namespace IxriVex.NPCs
                         return;
                     }
                 }
-            float num2 = 1f;
-            int num3 = 60;
+            float speed = 1f;
+            int damage = 60;
             npc.netUpdate = false;
-            var num1 = npc;
-            var ai = num1.ai;var index = 1;
-            var num4 = ai[index] + 1f;
-            ai[index] = num4;
+            npc.ai[1] += 1f;
             
             if (npc.ai[1] >= 10.0 && Main.netMode != 1)
             {
-                int num5 = NPC.NewNPC((int)npc.position.X + npc.width / 2, (int)npc.position.Y + npc.height / 2, "Vanilla:Skeletron Prime", 0);
+                int prime = NPC.NewNPC((int)npc.position.X + npc.width / 2, (int)npc.position.Y + npc.height / 2, "Vanilla:Skeletron Prime", 0);
                 npc.ai[1] = 20 - Main.rand.Next(5000);
-                if (Main.netMode == 2 && num5 < 200)
+                if (Main.netMode == 2 && prime < 200)
                 {
-                    NetMessage.SendData(23, -1, -1, "", num5);
+                    NetMessage.SendData(23, -1, -1, "", prime);
                 }
             }
             npc.ai[0] += 1f;
@@ -49,13 +46,13 @@ namespace IxriVex.NPCs
             {
                 int type = ProjDef.byName["Vanilla:Frost Wave"].type;
                 Main.PlaySound(2, (int)npc.Center.X, (int)npc.Center.Y, 20);
-                var num6 = (float)Math.Atan2(npc.Center.Y - (Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f)), npc.Center.X - (Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f)));
+                var angle = (float)Math.Atan2(npc.Center.Y - (Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f)), npc.Center.X - (Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f)));
                 if (Main.netMode != 1)
                 {
-                    var num7 = Projectile.NewProjectile(npc.Center.X, npc.Center.Y, (float)(Math.Cos(num6) * num2 * -1.0), (float)(Math.Sin(num6) * num2 * -1.0), type, num3, 0f, Main.myPlayer);
-                    Main.projectile[num7].rotation = (float)Math.Atan2(npc.Center.Y - (Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f)), npc.Center.X - (Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f)));
-                    Main.projectile[num7].scale = 0f;
-                    Main.projectile[num7].timeLeft = 420;
+                    var proj = Projectile.NewProjectile(npc.Center.X, npc.Center.Y, (float)(Math.Cos(angle) * speed * -1.0), (float)(Math.Sin(angle) * speed * -1.0), type, damage, 0f, Main.myPlayer);
+                    Main.projectile[proj].rotation = (float)Math.Atan2(npc.Center.Y - (Main.player[npc.target].position.Y + (Main.player[npc.target].height * 0.5f)), npc.Center.X - (Main.player[npc.target].position.X + (Main.player[npc.target].width * 0.5f)));
+                    Main.projectile[proj].scale = 0f;
+                    Main.projectile[proj].timeLeft = 420;
                 }
                 npc.ai[0] = -1 - Main.rand.Next(2000);
             }
@@ -66,54 +63,54 @@ namespace IxriVex.NPCs
             }
             if (!(npc.velocity.X == 0f && npc.velocity.Y == 0f))
             {
-                var num8 = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 15, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.White, 1.5f);
-                Main.dust[num8].noGravity = true;
+                var dust = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 15, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.White, 1.5f);
+                Main.dust[dust].noGravity = true;
             }
-            var vector2 = new Vector2(Main.player[npc.target].position.X + Main.rand.Next(-150, 150), Main.player[npc.target].position.Y + Main.rand.Next(-150, 150));
-            if (vector2.X < 0f)
+            var pos = new Vector2(Main.player[npc.target].position.X + Main.rand.Next(-150, 150), Main.player[npc.target].position.Y + Main.rand.Next(-150, 150));
+            if (pos.X < 0f)
             {
-                vector2.X = 0f;
+                pos.X = 0f;
             }
-            if (vector2.X > Main.maxTilesX * 16)
+            if (pos.X > Main.maxTilesX * 16)
             {
-                vector2.X = Main.maxTilesX * 16;
+                pos.X = Main.maxTilesX * 16;
             }
-            if (vector2.Y < 0f)
+            if (pos.Y < 0f)
             {
-                vector2.Y = 0f;
+                pos.Y = 0f;
             }
-            if (vector2.Y > Main.maxTilesY * 16)
+            if (pos.Y > Main.maxTilesY * 16)
             {
-                vector2.Y = Main.maxTilesY * 16;
+                pos.Y = Main.maxTilesY * 16;
             }
 
-            if (TileDef.solid[Main.tile[(int)(vector2.X / 16f), (int)((vector2.Y + npc.width) / 16f)].type] || TileDef.solid[Main.tile[(int)((vector2.X / 16f) + 16f), (int)((vector2.Y + npc.width) / 16f)].type] || Main.rand.Next(4) != 0)
+            if (TileDef.solid[Main.tile[(int)(pos.X / 16f), (int)((pos.Y + npc.width) / 16f)].type] || TileDef.solid[Main.tile[(int)((pos.X / 16f) + 16f), (int)((pos.Y + npc.width) / 16f)].type] || Main.rand.Next(4) != 0)
             {
                 return;
             }
-            Teleport(vector2.X, vector2.Y);
+            Teleport(pos.X, pos.Y);
         }
 
         public void Teleport(float X, float Y)
         {
-            var num = 0;
-            int num2 = 0;
-            while (num2 < 20)
+            var dust = 0;
+            int index = 0;
+            while (index < 20)
             {
-                num = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 54, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 200, Color.Black, 2f);
-                Main.dust[num].noGravity = true;
-                num2++;
+                dust = Dust.NewDust(new Vector2(npc.position.X, npc.position.Y), npc.width, npc.height, 54, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 200, Color.Black, 2f);
+                Main.dust[dust].noGravity = true;
+                index++;
             }
             npc.position.X = X;
             npc.position.Y = Y;
             npc.velocity.X = 0f;
             npc.velocity.Y = 0f;
-            num2 = 0;
-            while (num2 < 20)
+            index = 0;
+            while (index < 20)
             {
-                num = Dust.NewDust(new Vector2(X, Y), npc.width, npc.height, 54, npc.velocity.X + Main.rand.Next(-10, 10), npc.velocity.Y + Main.rand.Next(-10, 10), 200, Color.Black, 2f);
-                Main.dust[num].noGravity = true;
-                num2++;
+                dust = Dust.NewDust(new Vector2(X, Y), npc.width, npc.height, 54, npc.velocity.X + Main.rand.Next(-10, 10), npc.velocity.Y + Main.rand.Next(-10, 10), 200, Color.Black, 2f);
+                Main.dust[dust].noGravity = true;
+                index++;
             }
         }
 
@@ -123,7 +120,7 @@ namespace IxriVex.NPCs
         }
         public override void PostNPCLoot()
         {
-            Main.NewText("Comet Rider has been defeated!", 175, 75, byte.MaxValue, false);
+            Main.NewText("Comet Rider has been defeated!", 175, 75, 255, false);
         }
     }
 }

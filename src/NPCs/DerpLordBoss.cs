@@ -14,39 +14,39 @@ namespace IxriVex.NPCs
 			{
 				for (int k = 0; k < (isDead ? 20 : 5); k++)
 				{
-					int num6 = Dust.NewDust(this.npc.position, this.npc.width, this.npc.height, 44, this.npc.velocity.X * 0.2f, this.npc.velocity.Y * 0.2f, 100, Color.White, (float)((isDead && k % 2 == 0) ? 2f : 0.6f));
+					int dust = Dust.NewDust(this.npc.position, this.npc.width, this.npc.height, 44, this.npc.velocity.X * 0.2f, this.npc.velocity.Y * 0.2f, 100, Color.White, (isDead && k % 2 == 0) ? 2f : 0.6f);
 					if (isDead && k % 2 != 0)
 					{
-						Main.dust[num6].noGravity = false;
+						Main.dust[dust].noGravity = false;
 					}
 				}
 				if (isDead)
 				{
 					this.npc.soundHit = 1;
 					this.npc.soundKilled = 18;
-					for (int num10 = 0; num10 < 25; num10++)
+					for (int i = 0; i < 25; i++)
 					{
-						int num11 = Dust.NewDust(new Vector2(this.npc.position.X, this.npc.position.Y), this.npc.width, this.npc.height, 44, 0f, 0f, 100, default(Color), 2f);
-						Main.dust[num11].velocity *= 1.4f;
-						Main.dust[num11].noLight = true;
-						Main.dust[num11].noGravity = true;
+						int dust = Dust.NewDust(new Vector2(this.npc.position.X, this.npc.position.Y), this.npc.width, this.npc.height, 44, 0f, 0f, 100, default(Color), 2f);
+						Main.dust[dust].velocity *= 1.4f;
+						Main.dust[dust].noLight = true;
+						Main.dust[dust].noGravity = true;
 					}
-					int num12 = Gore.NewGore(new Vector2(this.npc.position.X + (float)(this.npc.width / 2) - 24f, this.npc.position.Y + (float)(this.npc.height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
-					Main.gore[num12].scale = 1f;
-					Main.gore[num12].velocity.X += 1f;
-					Main.gore[num12].velocity.Y += 1f;
-					num12 = Gore.NewGore(new Vector2(this.npc.position.X + (float)(this.npc.width / 2) - 24f, this.npc.position.Y + (float)(this.npc.height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
-					Main.gore[num12].scale = 1f;
-					Main.gore[num12].velocity.X -= 1f;
-					Main.gore[num12].velocity.Y += 1f;
-					num12 = Gore.NewGore(new Vector2(this.npc.position.X + (float)(this.npc.width / 2) - 24f, this.npc.position.Y + (float)(this.npc.height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
-					Main.gore[num12].scale = 1f;
-					Main.gore[num12].velocity.X += 1f;
-					Main.gore[num12].velocity.Y -= 1f;
-					num12 = Gore.NewGore(new Vector2(this.npc.position.X + (float)(this.npc.width / 2) - 24f, this.npc.position.Y + (float)(this.npc.height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
-					Main.gore[num12].scale = 1f;
-					Main.gore[num12].velocity.X -= 1f;
-					Main.gore[num12].velocity.Y -= 1f;
+					int gore = Gore.NewGore(new Vector2(this.npc.position.X + this.npc.width / 2 - 24f, this.npc.position.Y + this.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
+					Main.gore[gore].scale = 1f;
+					Main.gore[gore].velocity.X += 1f;
+					Main.gore[gore].velocity.Y += 1f;
+					gore = Gore.NewGore(new Vector2(this.npc.position.X + this.npc.width / 2 - 24f, this.npc.position.Y + this.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
+					Main.gore[gore].scale = 1f;
+					Main.gore[gore].velocity.X -= 1f;
+					Main.gore[gore].velocity.Y += 1f;
+					gore = Gore.NewGore(new Vector2(this.npc.position.X + this.npc.width / 2 - 24f, this.npc.position.Y + this.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
+					Main.gore[gore].scale = 1f;
+					Main.gore[gore].velocity.X += 1f;
+					Main.gore[gore].velocity.Y -= 1f;
+					gore = Gore.NewGore(new Vector2(this.npc.position.X + this.npc.width / 2 - 24f, this.npc.position.Y + this.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64), 1f);
+					Main.gore[gore].scale = 1f;
+					Main.gore[gore].velocity.X -= 1f;
+					Main.gore[gore].velocity.Y -= 1f;
 				}
 			}
 		}
@@ -68,18 +68,18 @@ namespace IxriVex.NPCs
 			{
 				if(this.npc.velocity.X != 0 || this.npc.velocity.Y != 0)
 				{
-					int num2 = Dust.NewDust(new Vector2(this.npc.position.X, this.npc.position.Y), this.npc.width, this.npc.height, 3, (float)Main.rand.Next(-5,5), (float)Main.rand.Next(-5,5), 50, Color.Orange, 1.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(new Vector2(this.npc.position.X, this.npc.position.Y), this.npc.width, this.npc.height, 3, Main.rand.Next(-5,5), Main.rand.Next(-5,5), 50, Color.Orange, 1.5f);
+					Main.dust[dust].noGravity = true;
 				}
 				float speed = 8f;
 				Vector2 pos_ex = new Vector2(this.npc.position.X + (this.npc.width * 0.5f), this.npc.position.Y + this.npc.height / 2);
-				float delta_x_ex = (Main.player[this.npc.target].position.X + (float)Main.player[this.npc.target].width * 0.5f) - pos_ex.X + Main.rand.Next(-20, 21);
-				float delta_y_ex = (Main.player[this.npc.target].position.Y + (float)Main.player[this.npc.target].height * 0.5f) - pos_ex.Y + Main.rand.Next(-20, 21);
+				float delta_x_ex = (Main.player[this.npc.target].position.X + Main.player[this.npc.target].width * 0.5f) - pos_ex.X + Main.rand.Next(-20, 21);
+				float delta_y_ex = (Main.player[this.npc.target].position.Y + Main.player[this.npc.target].height * 0.5f) - pos_ex.Y + Main.rand.Next(-20, 21);
 				
 				if ((delta_x_ex < 0f && this.npc.velocity.X < 0f) || (delta_x_ex > 0f && this.npc.velocity.X > 0f))
 				{
 					Main.PlaySound(2, (int)this.npc.position.X, (int)this.npc.position.Y, 5);
-					float dist = (float)Math.Sqrt((double)(delta_x_ex * delta_x_ex + delta_y_ex * delta_y_ex));
+					float dist = (float)Math.Sqrt(delta_x_ex * delta_x_ex + delta_y_ex * delta_y_ex);
 					dist = speed / dist;
 					delta_x_ex *= dist;
 					delta_y_ex *= dist;
@@ -97,13 +97,13 @@ namespace IxriVex.NPCs
 			{
 				float speed = 8f;
 				Vector2 pos_ex = new Vector2(this.npc.position.X + (this.npc.width * 0.5f), this.npc.position.Y + this.npc.height / 2);
-				float delta_x_ex = (Main.player[this.npc.target].position.X + (float)Main.player[this.npc.target].width * 0.5f) - pos_ex.X + Main.rand.Next(-20, 21);
-				float delta_y_ex = (Main.player[this.npc.target].position.Y + (float)Main.player[this.npc.target].height * 0.5f) - pos_ex.Y + Main.rand.Next(-20, 21);
+				float delta_x_ex = (Main.player[this.npc.target].position.X + Main.player[this.npc.target].width * 0.5f) - pos_ex.X + Main.rand.Next(-20, 21);
+				float delta_y_ex = (Main.player[this.npc.target].position.Y + Main.player[this.npc.target].height * 0.5f) - pos_ex.Y + Main.rand.Next(-20, 21);
 				
 				if ((delta_x_ex < 0f && this.npc.velocity.X < 0f) || (delta_x_ex > 0f && this.npc.velocity.X > 0f))
 				{
 					Main.PlaySound(2, (int)this.npc.position.X, (int)this.npc.position.Y, 5);
-					float dist = (float)Math.Sqrt((double)(delta_x_ex * delta_x_ex + delta_y_ex * delta_y_ex));
+					float dist = (float)Math.Sqrt(delta_x_ex * delta_x_ex + delta_y_ex * delta_y_ex);
 					dist = speed / dist;
 					delta_x_ex *= dist;
 					delta_y_ex *= dist;
@@ -119,8 +119,8 @@ namespace IxriVex.NPCs
 			}
 			if (Main.rand.Next(2) == 0)
 			{
-				int num40 = Dust.NewDust(new Vector2((float)this.npc.position.X, (float)this.npc.position.Y), this.npc.width, this.npc.height, 64, this.npc.velocity.X, this.npc.velocity.Y, 200, Color.White, 1f);
-				Main.dust[num40].noGravity = false;
+				int dust = Dust.NewDust(new Vector2(this.npc.position.X, this.npc.position.Y), this.npc.width, this.npc.height, 64, this.npc.velocity.X, this.npc.velocity.Y, 200, Color.White, 1f);
+				Main.dust[dust].noGravity = false;
 			}
 			if (Main.player[this.npc.target].dead)
 			{
@@ -139,7 +139,7 @@ namespace IxriVex.NPCs
 		
 		public override void PostNPCLoot()
 		{
-			Main.NewText("Derp Lord has been defeated!", 175, 75, byte.MaxValue, false);
+			Main.NewText("Derp Lord has been defeated!", 175, 75, 255, false);
 		}
 	}
 }
