@@ -11,10 +11,9 @@ namespace IxriVex.Items
 		}
         public override bool? UseItem(Player p)
         {
-            int num;
             if (Main.netMode != 1)
             { 
-                num = NPC.NewNPC((int)p.Center.X +1200, (int)p.Center.Y - 400, NPCDef.byName["Vanilla:King Slime"].type, 0);
+                NPC.NewNPC((int)p.Center.X +1200, (int)p.Center.Y - 400, NPCDef.byName["Vanilla:King Slime"].type, 0);
             }
             if (Main.netMode != 2)
             {

@@ -52,9 +52,8 @@ namespace IxriVex.NPCs
 		}
 		public override string SetName()
 		{
-			int num = Main.rand.Next(15);
 			string text = "";
-			switch (num)
+			switch (Main.rand.Next(15))
 			{
 				case 0: text = "Benette"; break;
 				case 1: text = "Crypt"; break;
@@ -77,9 +76,8 @@ namespace IxriVex.NPCs
 
 		public override string SetChat()
 		{
-			int num = Main.rand.Next(5);
 			string text = "";
-			switch (num)
+			switch (Main.rand.Next(5))
 			{
 				case 0: text = "Hiya! :D"; break;
 				case 1: text = "I'll eat your face off."; break;

@@ -19,9 +19,8 @@ namespace IxriVex.NPCs
         }
 		public override string SetName()
 		{
-			int num = Main.rand.Next(8);
 			string name = "";
-			switch (num)
+			switch (Main.rand.Next(8))
 			{
 				case 0: name = "Bob"; break;
 				case 1: name = "Pedro"; break;
@@ -37,9 +36,8 @@ namespace IxriVex.NPCs
 
 		public override string SetChat()
 		{
-			int num = Main.rand.Next(10);
 			string chat = "";
-			switch (num)
+			switch (Main.rand.Next(10))
 			{
 				case 0: chat = "This is... awkward."; break;
 				case 1: chat = "What are waiting for!? Finish me!"; break;

@@ -11,8 +11,8 @@ namespace IxriVex.Projectiles
     {
         public override void AI()
         {
-            int num = Dust.NewDust(new Vector2(((CodableEntity)projectile).position.X, ((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 1, 0f, 0f, 150, new Color(255, 0, 0), 0.6f);
-            Main.dust[num].noGravity = false;
+            int dust = Dust.NewDust(new Vector2(((CodableEntity)projectile).position.X, ((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 1, 0f, 0f, 150, new Color(255, 0, 0), 0.6f);
+            Main.dust[dust].noGravity = false;
         }
 
         public override void DealtPlayer(Player player, int hitDir, int dmgDealt, bool crit)
