@@ -1,5 +1,3 @@
-using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
 using Terraria;
 using TAPI;
 using Microsoft.Xna.Framework.Graphics;
@@ -155,7 +153,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the desert.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the desert.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -163,20 +161,20 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - -1000, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + 1100, (int)p.Center.Y - -900, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + 1000, (int)p.Center.Y - -800, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + 900, (int)p.Center.Y - -700, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + 800, (int)p.Center.Y - -600, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + 700, (int)p.Center.Y - -500, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + 600, (int)p.Center.Y - -400, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + -700, (int)p.Center.Y - -500, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + -800, (int)p.Center.Y - -600, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + -900, (int)p.Center.Y - -700, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + -1000, (int)p.Center.Y - -800, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + -1100, (int)p.Center.Y - -900, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
-				num = NPC.NewNPC((int)p.Center.X + -1200, (int)p.Center.Y - -1000, NPCDef.byName["IxriVex:LandSharkLeaderBoss"].type, 0);
-				Main.NewText("13 Land Sharks have awoken!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y + 1000, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X + 1100, (int)p.Center.Y + 900, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X + 1000, (int)p.Center.Y + 800, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X + 900, (int)p.Center.Y + 700, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X + 800, (int)p.Center.Y + 600, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X + 700, (int)p.Center.Y + 500, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X + 600, (int)p.Center.Y + 400, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X - 700, (int)p.Center.Y + 500, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X - 800, (int)p.Center.Y + 600, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X - 900, (int)p.Center.Y + 700, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X - 1000, (int)p.Center.Y + 800, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X - 1100, (int)p.Center.Y + 900, NPCDef.byName["IxriVex:LandSharkC"].type, 0);
+				NPC.NewNPC((int)p.Center.X - 1200, (int)p.Center.Y + 1000, NPCDef.byName["IxriVex:LandSharkLeaderBoss"].type, 0);
+				Main.NewText("13 Land Sharks have awoken!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -184,8 +182,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 64, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 64, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -202,7 +200,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the jungle.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the jungle.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -210,8 +208,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:DerpLordBoss"].type, 0);
-				Main.NewText("Derp Lord has arrisen!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:DerpLordBoss"].type, 0);
+				Main.NewText("Derp Lord has arrisen!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -238,8 +236,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["Vanilla:Skeletron Head"].type, 0);
-				Main.NewText("Skeletron has awoken!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["Vanilla:Skeletron Head"].type, 0);
+				Main.NewText("Skeletron has awoken!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -263,7 +261,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the underworld.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the underworld.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -271,8 +269,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:OversizedBoneSerpentHeadBoss"].type, 0);
-				Main.NewText("The entire underworld rumbles in its wake.", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:OversizedBoneSerpentHeadBoss"].type, 0);
+				Main.NewText("The entire underworld rumbles in its wake.", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -280,8 +278,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 57, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, default(Color), 2.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 57, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, default(Color), 2.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -305,8 +303,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:FortifiedEaterofWorldsHeadBoss"].type, 0);
-				Main.NewText("WHO DARES ENTER MY MIND!? I'll show you a piece of It.", (byte)249, (byte)249, (byte)9, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:FortifiedEaterofWorldsHeadBoss"].type, 0);
+				Main.NewText("WHO DARES ENTER MY MIND!? I'll show you a piece of It.", 249, 249, 9, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -314,8 +312,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 62, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, default(Color), 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 62, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, default(Color), 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -330,8 +328,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:CometRiderBoss"].type, 0);
-				Main.NewText("Comet Rider accepted your challenge!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:CometRiderBoss"].type, 0);
+				Main.NewText("Comet Rider accepted your challenge!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -339,8 +337,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 59, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 59, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -357,7 +355,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the underworld.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the underworld.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -365,8 +363,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:ThanatosDragonBoss"].type, 0);
-				Main.NewText("Thanatos Dragon has awoken!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:ThanatosDragonBoss"].type, 0);
+				Main.NewText("Thanatos Dragon has awoken!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -374,8 +372,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 60, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 60, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -392,7 +390,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the surface.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the surface.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -400,8 +398,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:HyperBuddy"].type, 0);
-				Main.NewText("Hyper Buddy is hyper!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:HyperBuddy"].type, 0);
+				Main.NewText("Hyper Buddy is hyper!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -425,7 +423,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used at night.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used at night.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -433,8 +431,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:CGravelordNitoBoss"].type, 0);
-				Main.NewText("Prepare to die.", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:CGravelordNitoBoss"].type, 0);
+				Main.NewText("Prepare to die.", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -442,8 +440,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 60, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 60, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -460,7 +458,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the surface.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the surface.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -468,8 +466,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:CoffinCrackerBoss"].type, 0);
-				Main.NewText("Coffin Cracker has awoken!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:CoffinCrackerBoss"].type, 0);
+				Main.NewText("Coffin Cracker has awoken!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -477,8 +475,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 60, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 60, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -495,7 +493,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used in the surface.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used in the surface.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -503,8 +501,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:TumbleweedBoss"].type, 0);
-				Main.NewText("In its eyes, the world must burn.", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:TumbleweedBoss"].type, 0);
+				Main.NewText("In its eyes, the world must burn.", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -512,8 +510,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 61, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 61, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -537,8 +535,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:TheBlackKnightBoss"].type, 0);
-				Main.NewText("The Black Knight has arrived!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:TheBlackKnightBoss"].type, 0);
+				Main.NewText("The Black Knight has arrived!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -546,8 +544,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 155, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 155, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
@@ -564,7 +562,7 @@ namespace IxriVex.Items
 			{
 				return true;
 			}
-			Main.NewText("Item can only be used at night.", (byte)255, (byte)0, (byte)0, false);
+			Main.NewText("Item can only be used at night.", 255, 0, 0, false);
 			return false;
 		}
 
@@ -572,8 +570,8 @@ namespace IxriVex.Items
 		{
 			if (Main.netMode != 1)
 			{
-				int num = NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:ChillDragonBoss"].type, 0);
-				Main.NewText("Chill Dragon is not so chilled now!", (byte)175, (byte)75, (byte)255, false);
+				NPC.NewNPC((int)p.Center.X + 1200, (int)p.Center.Y - 400, NPCDef.byName["IxriVex:ChillDragonBoss"].type, 0);
+				Main.NewText("Chill Dragon is not so chilled now!", 175, 75, 255, false);
 			}
 			if (Main.netMode != 2)
 			{
@@ -581,8 +579,8 @@ namespace IxriVex.Items
 				Vector2 position = p.position - new Vector2(0f, 0f);
 				for (int i = 0; i < 15; i++)
 				{
-					int num2 = Dust.NewDust(position, p.width, p.height, 59, Main.rand.Next(-10, 10) * 1f, Main.rand.Next(-10, 10) * 1f, 100, Color.White, 3.5f);
-					Main.dust[num2].noGravity = true;
+					int dust = Dust.NewDust(position, p.width, p.height, 59, Main.rand.Next(-10, 10), Main.rand.Next(-10, 10), 100, Color.White, 3.5f);
+					Main.dust[dust].noGravity = true;
 				}
 			}
 			return true;
