@@ -10,15 +10,15 @@ namespace IxriVex.NPCs
 		public override void AI()
 		{
 			if (Main.rand.Next(40) == 1) {
-				if (((CodableEntity)base.npc).velocity.X != 0 || ((CodableEntity)base.npc).velocity.Y != 0)
+				if (base.npc.velocity.X != 0 || base.npc.velocity.Y != 0)
 				{
-					int dust = Dust.NewDust(new Vector2(((CodableEntity)base.npc).position.X, ((CodableEntity)base.npc).position.Y), ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 76, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.Orange, 1.5f);
+					int dust = Dust.NewDust(new Vector2(base.npc.position.X, base.npc.position.Y), base.npc.width, base.npc.height, 76, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.Orange, 1.5f);
 					Main.dust[dust].noGravity = true;
 				}
 				base.npc.netUpdate = false;
 				base.npc.ai[1]++;
 				if (base.npc.ai[1] >= 10 && Main.netMode != 1) {
-					int hornet = NPC.NewNPC((int)((CodableEntity)base.npc).position.X + ((CodableEntity)base.npc).width / 2, (int)((CodableEntity)base.npc).position.Y + ((CodableEntity)base.npc).height / 2, "Vanilla:Moss Hornet", 0);
+					int hornet = NPC.NewNPC((int)base.npc.position.X + base.npc.width / 2, (int)base.npc.position.Y + base.npc.height / 2, "Vanilla:Moss Hornet", 0);
 					base.npc.ai[1] = 20 - Main.rand.Next(400);
 					if (Main.netMode == 2 && hornet < 200)
 					{
@@ -26,12 +26,12 @@ namespace IxriVex.NPCs
 					}
 				}
 				float speed = 8f;
-				Vector2 center = new Vector2(((CodableEntity)base.npc).position.X + ((CodableEntity)base.npc).width * 0.5f, ((CodableEntity)base.npc).position.Y + ((CodableEntity)base.npc).height / 2);
-				float deltaX = (((CodableEntity)Main.player[base.npc.target]).position.X + (float)((CodableEntity)Main.player[base.npc.target]).width * 0.5f) - center.X + (float)Main.rand.Next(-20, 21);
-				float deltaY = (((CodableEntity)Main.player[base.npc.target]).position.Y + (float)((CodableEntity)Main.player[base.npc.target]).height * 0.5f) - center.Y + (float)Main.rand.Next(-20, 21);
-				if ((deltaX < 0f && ((CodableEntity)base.npc).velocity.X < 0f) || (deltaX > 0f && ((CodableEntity)base.npc).velocity.X > 0f))
+				Vector2 center = new Vector2(base.npc.position.X + base.npc.width * 0.5f, base.npc.position.Y + base.npc.height / 2);
+				float deltaX = (Main.player[base.npc.target].position.X + Main.player[base.npc.target].width * 0.5f) - center.X + Main.rand.Next(-20, 21);
+				float deltaY = (Main.player[base.npc.target].position.Y + Main.player[base.npc.target].height * 0.5f) - center.Y + Main.rand.Next(-20, 21);
+				if ((deltaX < 0f && base.npc.velocity.X < 0f) || (deltaX > 0f && base.npc.velocity.X > 0f))
 				{
-					Main.PlaySound(2, (int)((CodableEntity)base.npc).position.X, (int)((CodableEntity)base.npc).position.Y, 5);
+					Main.PlaySound(2, (int)base.npc.position.X, (int)base.npc.position.Y, 5);
 					float length = (float)Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
 					length = speed / length;
 					deltaX *= length;
@@ -49,12 +49,12 @@ namespace IxriVex.NPCs
 			}
 			if (Main.rand.Next(200) == 1) {
 				float speed = 8f;
-				Vector2 center = new Vector2(((CodableEntity)base.npc).position.X + ((CodableEntity)base.npc).width * 0.5f, ((CodableEntity)base.npc).position.Y + ((CodableEntity)base.npc).height / 2);
-				float deltaX = (((CodableEntity)Main.player[base.npc.target]).position.X + (float)((CodableEntity)Main.player[base.npc.target]).width * 0.5f) - center.X + (float)Main.rand.Next(-20, 21);
-				float deltaY = (((CodableEntity)Main.player[base.npc.target]).position.Y + (float)((CodableEntity)Main.player[base.npc.target]).height * 0.5f) - center.Y + (float)Main.rand.Next(-20, 21);
-				if ((deltaX < 0f && ((CodableEntity)base.npc).velocity.X < 0f) || (deltaX > 0f && ((CodableEntity)base.npc).velocity.X > 0f))
+				Vector2 center = new Vector2(base.npc.position.X + base.npc.width * 0.5f, base.npc.position.Y + base.npc.height / 2);
+				float deltaX = (Main.player[base.npc.target].position.X + Main.player[base.npc.target].width * 0.5f) - center.X + Main.rand.Next(-20, 21);
+				float deltaY = (Main.player[base.npc.target].position.Y + Main.player[base.npc.target].height * 0.5f) - center.Y + Main.rand.Next(-20, 21);
+				if ((deltaX < 0f && base.npc.velocity.X < 0f) || (deltaX > 0f && base.npc.velocity.X > 0f))
 				{
-					Main.PlaySound(2, (int)((CodableEntity)base.npc).position.X, (int)((CodableEntity)base.npc).position.Y, 5);
+					Main.PlaySound(2, (int)base.npc.position.X, (int)base.npc.position.Y, 5);
 					float length = (float)Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
 					length = speed / length;
 					deltaX *= length;
@@ -71,7 +71,7 @@ namespace IxriVex.NPCs
 			}
 			if (Main.player[base.npc.target].dead)
 			{
-				((CodableEntity)base.npc).velocity.Y -= 1.11f;
+				base.npc.velocity.Y -= 1.11f;
 				if (base.npc.timeLeft > 10) 					base.npc.timeLeft = 10;
 			}
 		}
@@ -82,7 +82,7 @@ namespace IxriVex.NPCs
 			{
 				for (int i = 0; i < (isDead ? 20 : 5); i++)
 				{
-					int dust2 = Dust.NewDust(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 5, ((CodableEntity)base.npc).velocity.X * 0.2f, ((CodableEntity)base.npc).velocity.Y * 0.2f, 100, Color.White, ((isDead && i % 2 == 0) ? 3f : 1f));
+					int dust2 = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 5, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, Color.White, ((isDead && i % 2 == 0) ? 3f : 1f));
 					if (isDead && i % 2 == 0)
 					{
 						Main.dust[dust2].noGravity = true;
@@ -94,24 +94,24 @@ namespace IxriVex.NPCs
 					base.npc.soundKilled = 1;
 					for (int j = 0; j < 25; j++)
 					{
-						int dust = Dust.NewDust(new Vector2(((CodableEntity)base.npc).position.X, ((CodableEntity)base.npc).position.Y), ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 31, 0f, 0f, 100, default(Color), 2f);
+						int dust = Dust.NewDust(new Vector2(base.npc.position.X, base.npc.position.Y), base.npc.width, base.npc.height, 31, 0f, 0f, 100, default(Color), 2f);
 						Main.dust[dust].velocity *= 1.4f;
 					Main.dust[dust].noLight = true; 
 					Main.dust[dust].noGravity = true;
 					}
-					int gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					int gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X += 1f;
 					Main.gore[gore].velocity.Y += 1f;
-					gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X -= 1f;
 					Main.gore[gore].velocity.Y += 1f;
-					gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X += 1f;
 					Main.gore[gore].velocity.Y -= 1f;
-					gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X -= 1f;
 					Main.gore[gore].velocity.Y -= 1f;
@@ -126,7 +126,7 @@ namespace IxriVex.NPCs
 			{
 				frameHeight = Main.npcTexture[base.npc.type].Height / Main.npcFrameCount[base.npc.type];
 			}
-			if (((CodableEntity)base.npc).position.X < ((CodableEntity)Main.player[base.npc.target]).position.X)
+			if (base.npc.position.X < Main.player[base.npc.target].position.X)
 			{
 				base.npc.spriteDirection = -1;
 			}
@@ -134,7 +134,7 @@ namespace IxriVex.NPCs
 			{
 				base.npc.spriteDirection = 1;
 			}
-			base.npc.rotation = ((CodableEntity)base.npc).velocity.X * 0.08f;
+			base.npc.rotation = base.npc.velocity.X * 0.08f;
 			base.npc.frameCounter += 1.0;
 			if (base.npc.frameCounter >= 4.0)
 			{

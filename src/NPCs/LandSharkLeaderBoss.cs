@@ -12,7 +12,7 @@ namespace IxriVex.NPCs
 			{
 				for (int i = 0; i < (isDead ? 20 : 5); i++)
 				{
-					int dust2 = Dust.NewDust(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 32, ((CodableEntity)base.npc).velocity.X * 0.2f, ((CodableEntity)base.npc).velocity.Y * 0.2f, 100, Color.White, ((isDead && i % 2 == 0) ? 3f : 1f));
+					int dust2 = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 32, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, Color.White, ((isDead && i % 2 == 0) ? 3f : 1f));
 					if (isDead && i % 2 == 0)
 					{
 						Main.dust[dust2].noGravity = true;
@@ -24,24 +24,24 @@ namespace IxriVex.NPCs
 					base.npc.soundKilled = 5;
 					for (int j = 0; j < 25; j++)
 					{
-						int dust = Dust.NewDust(new Vector2(((CodableEntity)base.npc).position.X, ((CodableEntity)base.npc).position.Y), ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 31, 0f, 0f, 100, default(Color), 2f);
+						int dust = Dust.NewDust(new Vector2(base.npc.position.X, base.npc.position.Y), base.npc.width, base.npc.height, 31, 0f, 0f, 100, default(Color), 2f);
 						Main.dust[dust].velocity *= 1.4f;
 					Main.dust[dust].noLight = true; 
 					Main.dust[dust].noGravity = true;
 					}
-					int gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					int gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X += 1f;
 					Main.gore[gore].velocity.Y += 1f;
-					gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X -= 1f;
 					Main.gore[gore].velocity.Y += 1f;
-					gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X += 1f;
 					Main.gore[gore].velocity.Y -= 1f;
-					gore = Gore.NewGore(new Vector2(((CodableEntity)base.npc).position.X + (float)(((CodableEntity)base.npc).width / 2) - 24f, ((CodableEntity)base.npc).position.Y + (float)(((CodableEntity)base.npc).height / 2) - 24f), default(Vector2), Main.rand.Next(61, 64));
+					gore = Gore.NewGore(new Vector2(base.npc.position.X + base.npc.width / 2 - 24f, base.npc.position.Y + base.npc.height / 2 - 24f), default(Vector2), Main.rand.Next(61, 64));
 					Main.gore[gore].scale = 1f;
 					Main.gore[gore].velocity.X -= 1f;
 					Main.gore[gore].velocity.Y -= 1f;
@@ -56,7 +56,7 @@ namespace IxriVex.NPCs
 			{
 				frameHeight = Main.npcTexture[base.npc.type].Height / Main.npcFrameCount[base.npc.type];
 			}
-			if (((CodableEntity)base.npc).position.X < ((CodableEntity)Main.player[base.npc.target]).position.X)
+			if (base.npc.position.X < Main.player[base.npc.target].position.X)
 			{
 				base.npc.spriteDirection = -1;
 			}
@@ -64,7 +64,7 @@ namespace IxriVex.NPCs
 			{
 				base.npc.spriteDirection = 1;
 			}
-			base.npc.rotation = ((CodableEntity)base.npc).velocity.X * 0.08f;
+			base.npc.rotation = base.npc.velocity.X * 0.08f;
 			base.npc.frameCounter += 1.0;
 			if (base.npc.frameCounter >= 4.0)
 			{
@@ -78,11 +78,11 @@ namespace IxriVex.NPCs
 		}
 		public override void AI()
 		{
-					int dust = Dust.NewDust(new Vector2(((CodableEntity)base.npc).position.X, ((CodableEntity)base.npc).position.Y), ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 32, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.White, 1.7f);
+					int dust = Dust.NewDust(new Vector2(base.npc.position.X, base.npc.position.Y), base.npc.width, base.npc.height, 32, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, Color.White, 1.7f);
 					Main.dust[dust].noGravity = true;
 			if (Main.player[base.npc.target].dead)
 			{
-				((CodableEntity)base.npc).velocity.Y -= -0.11f;
+				base.npc.velocity.Y -= -0.11f;
 				if (base.npc.timeLeft > 10) 					base.npc.timeLeft = 10;
 			}
 		}

@@ -19,7 +19,7 @@ namespace IxriVex.NPCs
 			{
 				for (int i = 0; i < (isDead ? 20 : 5); i++)
 				{
-					int dust2 = Dust.NewDust(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 5, ((CodableEntity)base.npc).velocity.X * 0.2f, ((CodableEntity)base.npc).velocity.Y * 0.2f, 100, default(Color), ((isDead && i % 2 == 0) ? 2f : 1f));
+					int dust2 = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 5, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, default(Color), ((isDead && i % 2 == 0) ? 2f : 1f));
 					if (isDead && i % 2 == 0)
 					{
 						Main.dust[dust2].noGravity = true;
@@ -30,15 +30,15 @@ namespace IxriVex.NPCs
 
 					for (int j = 0; j < 25; j++)
 					{
-						int dust = Dust.NewDust(new Vector2(((CodableEntity)base.npc).position.X, ((CodableEntity)base.npc).position.Y), ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 5, 0f, 0f, 100, default(Color), 2f);
+						int dust = Dust.NewDust(new Vector2(base.npc.position.X, base.npc.position.Y), base.npc.width, base.npc.height, 5, 0f, 0f, 100, default(Color), 2f);
 						Main.dust[dust].velocity *= 1.4f;
 					Main.dust[dust].noLight = true; 
 					Main.dust[dust].noGravity = true;
 					}
-					Gore.NewGore(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).velocity, GoreDef.gores["IxriVex:NarwhalGore0"]);
-					Gore.NewGore(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).velocity, GoreDef.gores["IxriVex:NarwhalGore1"]);
-					Gore.NewGore(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).velocity, GoreDef.gores["IxriVex:NarwhalGore2"]);
-					Gore.NewGore(((CodableEntity)base.npc).position, ((CodableEntity)base.npc).velocity, GoreDef.gores["IxriVex:NarwhalGore3"]);
+					Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:NarwhalGore0"]);
+					Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:NarwhalGore1"]);
+					Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:NarwhalGore2"]);
+					Gore.NewGore(base.npc.position, base.npc.velocity, GoreDef.gores["IxriVex:NarwhalGore3"]);
 				}
 			}
 		}
@@ -50,7 +50,7 @@ namespace IxriVex.NPCs
 			{
 				frameHeight = Main.npcTexture[base.npc.type].Height / Main.npcFrameCount[base.npc.type];
 			}
-			if (((CodableEntity)base.npc).position.X < ((CodableEntity)Main.player[base.npc.target]).position.X)
+			if (base.npc.position.X < Main.player[base.npc.target].position.X)
 			{
 				base.npc.spriteDirection = -1;
 			}
@@ -58,7 +58,7 @@ namespace IxriVex.NPCs
 			{
 				base.npc.spriteDirection = 1;
 			}
-			base.npc.rotation = ((CodableEntity)base.npc).velocity.X * 0.08f;
+			base.npc.rotation = base.npc.velocity.X * 0.08f;
 			base.npc.frameCounter += 1.0;
 			if (base.npc.frameCounter >= 4.0)
 			{
@@ -75,11 +75,11 @@ namespace IxriVex.NPCs
 		}
 		public override void AI()
 		{
-					int dust = Dust.NewDust(new Vector2(((CodableEntity)base.npc).position.X, ((CodableEntity)base.npc).position.Y), ((CodableEntity)base.npc).width, ((CodableEntity)base.npc).height, 80, (float)Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, default(Color), 0.80f);
+					int dust = Dust.NewDust(new Vector2(base.npc.position.X, base.npc.position.Y), base.npc.width, base.npc.height, 80, Main.rand.Next(-5, 5), Main.rand.Next(-5, 5), 50, default(Color), 0.80f);
 					Main.dust[dust].noGravity = true;
 			if (Main.player[base.npc.target].dead)
 			{
-				((CodableEntity)base.npc).velocity.Y -= -0.05f;
+				base.npc.velocity.Y -= -0.05f;
 				if (base.npc.timeLeft > 10) 					base.npc.timeLeft = 10;
 			}
 		}

@@ -11,7 +11,7 @@ namespace IxriVex.Projectiles
     {
         public override void AI()
         {
-            int dust = Dust.NewDust(new Vector2((float)((CodableEntity)projectile).position.X, (float)((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 64, 0f, 0f, 150, new Color(255, 255, 0), 2.5f);
+            int dust = Dust.NewDust(new Vector2(projectile.position.X, projectile.position.Y), projectile.width, projectile.height, 64, 0f, 0f, 150, new Color(255, 255, 0), 2.5f);
             Main.dust[dust].noGravity = true;
         }
 
@@ -22,7 +22,7 @@ namespace IxriVex.Projectiles
 
         public override void PostKill()
         {
-            int dust = Dust.NewDust(((CodableEntity)projectile).position, ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 64, Main.rand.Next(10, 10) * 1f, Main.rand.Next(10, 10) * 1f, 90, new Color(255, 255, 255), 2.5f);
+            int dust = Dust.NewDust(projectile.position, projectile.width, projectile.height, 64, Main.rand.Next(10, 10), Main.rand.Next(10, 10), 90, new Color(255, 255, 255), 2.5f);
             Main.dust[dust].noGravity = true;
         }
     }

@@ -11,13 +11,13 @@ namespace IxriVex.Projectiles
     {
         public override void AI()
         {
-            int dust = Dust.NewDust(new Vector2((float)((CodableEntity)projectile).position.X, (float)((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 155, 0f, 0f, 150, new Color(), 0.7f);
+            int dust = Dust.NewDust(new Vector2(projectile.position.X, projectile.position.Y), projectile.width, projectile.height, 155, 0f, 0f, 150, new Color(), 0.7f);
             Main.dust[dust].noGravity = false;
         }
 
         public override void PostKill()
         {
-            Projectile.NewProjectile(((CodableEntity)projectile).position.X, ((CodableEntity)projectile).position.Y, -1f, 0f, "IxriVex:AntimatterWave", this.projectile.damage, 1f, Main.myPlayer, 0f, 0f);
+            Projectile.NewProjectile(projectile.position.X, projectile.position.Y, -1f, 0f, "IxriVex:AntimatterWave", this.projectile.damage, 1f, Main.myPlayer, 0f, 0f);
         }
 
         public override void DealtPlayer(Player player, int hitDir, int dmgDealt, bool crit)

@@ -11,7 +11,7 @@ namespace IxriVex.Projectiles
     {
         public override void AI()
         {
-            int dust = Dust.NewDust(new Vector2((float)((CodableEntity)projectile).position.X, (float)((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 27, 0f, 0f, 150, new Color(), 2.7f); 
+            int dust = Dust.NewDust(new Vector2(projectile.position.X, projectile.position.Y), projectile.width, projectile.height, 27, 0f, 0f, 150, new Color(), 2.7f); 
             Main.dust[dust].noGravity = false;
         }
 

@@ -12,7 +12,7 @@ namespace IxriVex.Projectiles
         public override void AI()
         {
             this.projectile.alpha = 88;
-            int dust = Dust.NewDust(new Vector2((float)((CodableEntity)projectile).position.X, (float)((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 105, 0f, 0f, 150, new Color(255, 255, 255), 1.5f); 
+            int dust = Dust.NewDust(new Vector2(projectile.position.X, projectile.position.Y), projectile.width, projectile.height, 105, 0f, 0f, 150, new Color(255, 255, 255), 1.5f); 
             Main.dust[dust].noGravity = false;
         }
         public override void DealtPlayer(Player player, int hitDir, int dmgDealt, bool crit)

@@ -11,7 +11,7 @@ namespace IxriVex.Projectiles
     {
         public override void AI()
         {
-            int dust = Dust.NewDust(new Vector2(((CodableEntity)projectile).position.X, ((CodableEntity)projectile).position.Y), ((CodableEntity)projectile).width, ((CodableEntity)projectile).height, 1, 0f, 0f, 150, new Color(255, 0, 0), 0.6f);
+            int dust = Dust.NewDust(new Vector2(projectile.position.X, projectile.position.Y), projectile.width, projectile.height, 1, 0f, 0f, 150, new Color(255, 0, 0), 0.6f);
             Main.dust[dust].noGravity = false;
         }
 
