@@ -18,7 +18,7 @@ namespace IxriVex
             if (!noParent)
             {
                 NPC parent = Main.npc[(int)base.npc.ai[parentSlot]];
-                base.npc.rotation = base.npc.DirectionTo(parent.Center).ToRotation() + 1.5707964f;
+                base.npc.rotation = base.npc.DirectionTo(parent.Center).ToRotation() + MathHelper.PiOver2;
                 float spacing = 64f * base.npc.scale;
                 Vector2 offset = base.npc.DirectionFrom(parent.Center) * spacing;
                 base.npc.velocity = Vector2.Zero;
@@ -37,13 +37,12 @@ namespace IxriVex
 
 				if (Main.netMode != 2)
 				{
-					for (int i = 0; (double)i < (isDead ? 20.0 : 5.0); i++)
+					for (int i = 0; i < (isDead ? 20 : 5); i++)
 					{
-						int repeats;
-						repeats = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 18, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, default(Color), 		(isDead && i % 2 == 0) ? 3f : 1f);
+						int dust = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 18, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, default(Color), (isDead && i % 2 == 0) ? 3f : 1f);
 						if (isDead && i % 2 == 0)
 						{
-							Main.dust[repeats].noGravity = true;
+							Main.dust[dust].noGravity = true;
 						}
 					}
 					if (isDead)
@@ -79,7 +78,7 @@ namespace IxriVex
 
 		public override void PostNPCLoot()
 		{
-			Main.NewText(("Fortified Eater of Worlds has been defeated!"), byte.Parse("175"), byte.Parse("75"), byte.Parse("255"), false);
+			Main.NewText("Fortified Eater of Worlds has been defeated!", 175, 75, 255, false);
 		
 				NPC.NewNPC((int)base.npc.position.X, (int)base.npc.position.Y, "IxriVex:EATEROFWORLDSHeadBoss", 0);
 

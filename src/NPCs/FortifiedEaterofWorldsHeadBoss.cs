@@ -24,7 +24,7 @@ namespace IxriVex
 					float speed = 8f;
 					Vector2 mouth = new Vector2(base.npc.position.X + (float)base.npc.width * 0.5f, base.npc.position.Y + (float)(base.npc.height / 2));
 					float deltaX = Main.player[base.npc.target].position.X + (float)Main.player[base.npc.target].width * 0.5f - mouth.X + Main.rand.Next(-20, 21);
-					Single deltaY = Main.player[base.npc.target].position.Y + (float)Main.player[base.npc.target].height * 0.5f - mouth.Y + (float)Main.rand.Next(-20, 21);
+					float deltaY = Main.player[base.npc.target].position.Y + (float)Main.player[base.npc.target].height * 0.5f - mouth.Y + Main.rand.Next(-20, 21);
 					if (deltaX < 0f && base.npc.velocity.X < 0f || deltaX > 0f && base.npc.velocity.X > 0f)
 					{
 						Main.PlaySound(2, (int)base.npc.position.X, (int)base.npc.position.Y, 5);
@@ -33,8 +33,7 @@ namespace IxriVex
 						deltaX *= distance;
 						deltaY *= distance;
 						int spitDamage = 60;
-						ProjDef proj = ProjDef.byName["IxriVex:CMassiveVileSpit"];
-						int spitType = proj.type;
+						int spitType = ProjDef.byName["IxriVex:CMassiveVileSpit"].type;
 						if (Main.netMode != 1)
 						{
 							int spitIndex = Projectile.NewProjectile(mouth.X, mouth.Y, deltaX, deltaY, spitType, spitDamage, 0f, Main.myPlayer, 0f, 0f);
@@ -87,13 +86,12 @@ namespace IxriVex
 
 			if (Main.netMode != 2)
 			{
-				for (int i = 0; (double)i < (isDead ? 20.0 : 5.0); i++)
+				for (int i = 0; i < (isDead ? 20 : 5); i++)
 				{
-					int repeats;
-					repeats = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 18, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, default(Color), 		(isDead && i % 2 == 0) ? 3f : 1f);
+					int dust = Dust.NewDust(base.npc.position, base.npc.width, base.npc.height, 18, base.npc.velocity.X * 0.2f, base.npc.velocity.Y * 0.2f, 100, default(Color), (isDead && i % 2 == 0) ? 3f : 1f);
 					if (isDead && i % 2 == 0)
 					{
-						Main.dust[repeats].noGravity = true;
+						Main.dust[dust].noGravity = true;
 					}
 				}
 				if (isDead)
@@ -131,7 +129,7 @@ namespace IxriVex
 
 		public override void PostNPCLoot()
 		{
-			Main.NewText(("No...no! This cannot be! I'm the EATER OF WORLDS!"), byte.Parse("249"), byte.Parse("249"), byte.Parse("9"), false);
+			Main.NewText("No...no! This cannot be! I'm the EATER OF WORLDS!", 249, 249, 9, false);
 		
 				NPC.NewNPC((int)base.npc.position.X, (int)base.npc.position.Y, "IxriVex:HeadofEaterofWorld", 0);
 
