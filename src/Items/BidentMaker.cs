@@ -1,5 +1,6 @@
 using TAPI;
 using Terraria;
+using Terraria.ID;
 using Microsoft.Xna.Framework;
 
 namespace IxriVex.Items
@@ -13,7 +14,7 @@ namespace IxriVex.Items
         }
         public override void DamageNPC(Player owner, NPC npc, int hitDir, ref int damage, ref float knockback, ref bool crit, ref float critMult)
         {
-            npc.AddBuff(24, 420, true);
+            npc.AddBuff(BuffID.OnFire, 420, true);
         }
     }
 }

@@ -1,5 +1,6 @@
 using TAPI;
 using Terraria;
+using Terraria.ID;
 using Microsoft.Xna.Framework;
 
 namespace IxriVex.Items
@@ -18,7 +19,7 @@ namespace IxriVex.Items
         {
             if (NPC.AnyNPCs(NPCDef.byName["IxriVex:TestDummyBoss"].type) || NPC.AnyNPCs(NPCDef.byName["IxriVex:CGravelordNitoBoss"].type) || NPC.AnyNPCs(NPCDef.byName["IxriVex:SwordPlayBoss"].type) || NPC.AnyNPCs(NPCDef.byName["IxriVex:QuadCannonBoss"].type))
                 damage = damage * 3;
-            npc.AddBuff(20, 3000, true);
+            npc.AddBuff(BuffID.Poisoned, 3000, true);
         }
 
     }

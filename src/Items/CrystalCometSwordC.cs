@@ -1,5 +1,6 @@
 using TAPI;
 using Terraria;
+using Terraria.ID;
 using Microsoft.Xna.Framework;
 
 namespace IxriVex.Items
@@ -16,7 +17,7 @@ namespace IxriVex.Items
 
         public override void DamageNPC(Player owner, NPC npc, int hitDir, ref int damage, ref float knockback, ref bool crit, ref float critMult)
         {
-            npc.AddBuff(44, 3300, true);
+            npc.AddBuff(BuffID.Frostburn, 3300, true);
         }
         public override bool PreShoot(Player player, Vector2 position, Vector2 velocity, int projType, int damage, float knockback)
         {
