@@ -1,4 +1,3 @@
-using System;
 using TAPI;
 using Terraria;
 
@@ -6,10 +5,10 @@ namespace IxriVex.Projectiles
 {
     public class RocketBunny : ModProjectile
     {
-        public static Boolean summoning = false;
+        public static bool summoning = false;
         public override void AI()
         {
-            Terraria.Player player = Main.player[projectile.owner];
+            Player player = Main.player[projectile.owner];
                 if (player == null || !player.active || player.dead)
                 {
                     projectile.Kill();
@@ -17,7 +16,7 @@ namespace IxriVex.Projectiles
                 }
                 if (Main.myPlayer == player.whoAmI)
                 {
-                    Int32 buff = player.HasBuff("IxriVex:RocketBunny");
+                    int buff = player.HasBuff("IxriVex:RocketBunny");
                     if (buff == -1) { projectile.Kill(); return; }
                 }
         }
@@ -25,7 +24,7 @@ namespace IxriVex.Projectiles
         {
             projectile.netImportant = true;
         }
-        public override Boolean PreKill()
+        public override bool PreKill()
         {
             return !summoning;
         }

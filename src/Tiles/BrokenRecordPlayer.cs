@@ -1,4 +1,3 @@
-using System;
 using TAPI;
 using Terraria;
 using Microsoft.Xna.Framework.Graphics;
@@ -7,12 +6,12 @@ namespace IxriVex.Tiles
 {
     public class BrokenRecordPlayer : ModTileType
     {
-        public override Boolean RightClick(Int32 x, Int32 y)
+        public override bool RightClick(int x, int y)
         {
             Main.PlaySound("IxriVex:julietstarling", -1, -1);
             return false;
         }
-        public override Boolean MouseOver(Int32 x, Int32 y, SpriteBatch sb)
+        public override bool MouseOver(int x, int y, SpriteBatch sb)
         {
             API.main.MouseText("Play");
             return true;

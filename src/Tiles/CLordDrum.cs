@@ -1,4 +1,3 @@
-using System;
 using TAPI;
 using Terraria;
 using Microsoft.Xna.Framework.Graphics;
@@ -7,14 +6,14 @@ namespace IxriVex.Tiles
 {
     public class CLordDrum : ModTileType
     {
-        public override Boolean RightClick(Int32 x, Int32 y)
+        public override bool RightClick(int x, int y)
         {
             Main.PlaySound("IxriVex:lorddrum", -1, -1);
-            Terraria.Player p = Main.player[Main.myPlayer];
+            Player p = Main.player[Main.myPlayer];
             p.AddBuff("IxriVex:ReckoningBuff", 36000, true);
             return true;
         }
-        public override Boolean MouseOver(Int32 x, Int32 y, SpriteBatch sb)
+        public override bool MouseOver(int x, int y, SpriteBatch sb)
         {
             API.main.MouseText("Use");
             return true;

@@ -1,4 +1,3 @@
-using System;
 using TAPI;
 using Terraria;
 
@@ -6,7 +5,7 @@ namespace IxriVex.Tiles
 {
     public class StoneWashingMachine : ModTileType
     {
-        public override Boolean RightClick(Int32 x, Int32 y)
+        public override bool RightClick(int x, int y)
         {
             Main.dresserX = x;
             Main.dresserY = y;
