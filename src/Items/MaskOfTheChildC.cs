@@ -10,27 +10,23 @@ namespace IxriVex.Items
 	{
 		public override bool CanUse(Player P)
 		{
-			bool cond = NPC.AnyNPCs(NPCDef.byName["IxriVex:CPinwheelBoss"].type);
-			if (cond == true)
+			if (NPC.AnyNPCs(NPCDef.byName["IxriVex:CPinwheelBoss"].type))
 			{
 				return false; 
 			}
-			cond = Main.dayTime;
-		    if(cond == false)
+			if(Main.dayTime == false)
                 return true;
             Main.NewText("Item can only be used at night.", 255, 0, 0);
             return false; 
         }
 		
         public override bool? UseItem(Player p) {
-			bool cond = Main.netMode == 1;
-			if(!cond)
+			if(Main.netMode != 1)
 			{
 				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:CPinwheelBoss"].type, 0);
 				Main.NewText("Pinwheel has awoken!", 175, 75, 255);
 			}
-			cond = Main.netMode == 2;
-			if(!cond)
+			if(Main.netMode != 2)
 			{
 				Main.PlaySound(15, (int) p.Center.X, (int) p.Center.Y, 0);
 				Vector2 vector = p.position - new Vector2(0f, 0f);

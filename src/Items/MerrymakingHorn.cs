@@ -16,8 +16,7 @@ namespace IxriVex.Items
         }
 		
         public override bool? UseItem(Player p) {
-			bool cond = Main.netMode == 1;
-			if(!cond)
+			if(Main.netMode != 1)
 			{
 				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["Vanilla:King Slime"].type, 0);
 				NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["Vanilla:Eye of Cthulhu"].type, 0);
@@ -35,8 +34,7 @@ namespace IxriVex.Items
 				NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["Vanilla:Santa-NK1"].type, 0);
 				Main.NewText("Let the merrymaking begin.", 249, 249, 9);
 			}
-			cond = Main.netMode == 2;
-			if(!cond)
+			if(Main.netMode != 2)
 			{
 				Vector2 vector = p.position - new Vector2(0f, 0f);
 				int i = 0;

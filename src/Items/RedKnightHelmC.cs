@@ -18,14 +18,12 @@ namespace IxriVex.Items
         }
 		
         public override bool? UseItem(Player p) {
-			bool cond = Main.netMode == 1;
-			if(!cond)
+			if(Main.netMode != 1)
 			{
 				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:TheCrimsonKnightBoss"].type, 0);
 				Main.NewText("Crimson Knight has arrived!", 175, 75, 255);
 			}
-			cond = Main.netMode == 2;
-			if(!cond)
+			if(Main.netMode != 2)
 			{
 				Main.PlaySound(2, (int) p.Center.X, (int) p.Center.Y, 0);
 				Vector2 vector = p.position - new Vector2(0f, 0f);

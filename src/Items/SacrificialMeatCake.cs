@@ -10,26 +10,22 @@ namespace IxriVex.Items
 	{
 		public override bool CanUse(Player P)
 		{
-			bool cond = NPC.AnyNPCs(NPCDef.byName["Vanilla:Wall of Flesh"].type);
-			if (cond == true)
+			if (NPC.AnyNPCs(NPCDef.byName["Vanilla:Wall of Flesh"].type))
 			{
 				return false; 
 			}
-			cond = Biome.Biomes["Hell"].Check(P);
-		    if(cond == true)
+			if(Biome.Biomes["Hell"].Check(P) == true)
 		        return true;
 		    return false; 
         }
 		
         public override bool? UseItem(Player p) {
-			bool cond = Main.netMode == 1;
-			if(!cond)
+			if(Main.netMode != 1)
 			{
 				int i = NPC.NewNPC(((int) p.Center.X) + 1400, ((int) p.Center.Y), NPCDef.byName["Vanilla:Wall of Flesh"].type, 0);
 				Main.NewText("Wall of Flesh has awoken!", 175, 75, 255);
 			}
-			cond = Main.netMode == 2;
-			if(!cond)
+			if(Main.netMode != 2)
 			{
 				Main.PlaySound(15, (int) p.Center.X, (int) p.Center.Y, 0);
 				Vector2 vector = p.position - new Vector2(0f, 0f);

@@ -8,14 +8,12 @@ namespace IxriVex.Items
 	public class YummyApplePie : ModItem
 	{
         public override bool? UseItem(Player p) {
-			bool cond = Main.netMode == 1;
-			if(!cond)
+			if(Main.netMode != 1)
 			{
 				int i = NPC.NewNPC(((int) p.Center.X) + 1200, (((int) p.Center.Y) - 400), NPCDef.byName["IxriVex:FableWaspQueenBoss"].type, 0);
 				Main.NewText("Fabled Wasp Queen has awoken!", 175, 75, 255);
 			}
-			cond = Main.netMode == 2;
-			if(!cond)
+			if(Main.netMode != 2)
 			{
 				Main.PlaySound(15, (int) p.Center.X, (int) p.Center.Y, 0);
 				Vector2 vector = p.position - new Vector2(0f, 0f);
